@@ -1,0 +1,6 @@
+using ObjCRuntime;
+using Foundation;
+using UIKit;
+
+namespace HockeyApp.iOS {
+}

@@ -1,0 +1,7 @@
+using CoreLocation;
+using UIKit;
+using Foundation;
+using ObjCRuntime;
+using HockeyApp.iOS;
+namespace HockeyApp.iOS {
+}
