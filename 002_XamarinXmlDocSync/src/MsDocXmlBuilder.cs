@@ -223,7 +223,7 @@ namespace Xamarin.XmlDocSync
                 .Remove();
 
             var duplicateMembers = monoDoc.Root.Descendants("Member")
-                .GroupBy(x => x.Attribute("MemberName"))
+                .GroupBy(x => x.Attribute("MemberName").Value)
                 .Where(g => g.Count() > 1)
                 .SelectMany(g => g);
 

@@ -1,0 +1,14 @@
+namespace Xamarin.XmlDocSync
+{
+    public enum ApiStyle
+    {
+        Classic,
+        Unified
+    }
+
+    public enum Platform
+    {
+        iOS,
+        Mac
+    }
+}
