@@ -580,7 +580,7 @@ namespace Mono.Debuggee.Soft
 						int start = info.scopes_start [i] - offset;
 						w.WriteInt (start);
 						w.WriteInt (info.scopes_end [i] - info.scopes_start [i]);
-						offset = start;
+						offset = info.scopes_start [i];
 					}
 				}
 				w.WriteInt (info.types.Length);
@@ -650,7 +650,7 @@ namespace Mono.Debuggee.Soft
 				}
 				w.WriteInt (attr.named_args.Length);
 				foreach (var named_arg in attr.named_args) {
-					w.WriteByte ((byte)(named_arg.is_property ? 84 : 0));
+					w.WriteByte ((byte)(named_arg.is_property ? 0x54 : 0x53));
 					w.WriteId (named_arg.id);
 					w.WriteValue (named_arg.value);
 				}
