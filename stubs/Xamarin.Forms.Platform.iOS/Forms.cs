@@ -1,0 +1,286 @@
+// Stand-in for Xamarin.Forms' iOS platform: gives Xamarin.Forms its platform services on the
+// stand-in iOS host, shows pages through view controllers, and answers alerts and action sheets
+// with their cancel choice. What a person would see appear is written as one line to standard
+// output: that is this host's screen.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Foundation;
+using UIKit;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms
+{
+	[AttributeUsage (AttributeTargets.Assembly, AllowMultiple = true)]
+	public sealed class ExportRendererAttribute : HandlerAttribute
+	{
+		public ExportRendererAttribute (Type handler, Type target)
+			: base (handler, target)
+		{
+		}
+	}
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+	public static class Forms
+	{
+		// MessagingCenter holds its subscribers weakly: this one lives as long as the program.
+		static readonly object alertSubscriber = new object ();
+
+		public static bool IsInitialized { get; private set; }
+
+		public static void Init ()
+		{
+			if (IsInitialized)
+				return;
+			IsInitialized = true;
+			Device.PlatformServices = new IOSPlatformServices ();
+			Device.SetIdiom (TargetIdiom.Phone);
+			DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider> ();
+			Registrar.RegisterAll (new [] { typeof (ExportRendererAttribute) });
+
+			MessagingCenter.Subscribe<Page, AlertArguments> (alertSubscriber, Page.AlertSignalName, (page, alert) => {
+				Console.WriteLine ("[screen] alert: {0} | {1} | {2}", alert.Title, alert.Message, string.Join (" | ", new [] { alert.Accept, alert.Cancel }.Where (b => b != null)));
+				alert.SetResult (false);
+			});
+			MessagingCenter.Subscribe<Page, ActionSheetArguments> (alertSubscriber, Page.ActionSheetSignalName, (page, sheet) => {
+				Console.WriteLine ("[screen] action sheet: {0} | {1}", sheet.Title, string.Join (" | ", (sheet.Buttons ?? new string [0]).Concat (new [] { sheet.Destruction, sheet.Cancel }).Where (b => b != null)));
+				sheet.SetResult (sheet.Cancel);
+			});
+		}
+
+		class SystemResourcesProvider : ISystemResourcesProvider
+		{
+			public IResourceDictionary GetSystemResources () => new ResourceDictionary ();
+		}
+
+		class IOSPlatformServices : IPlatformServices
+		{
+			public bool IsInvokeRequired => !NSObject.IsMainThread;
+
+			public string RuntimePlatform => Device.iOS;
+
+			public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+			public void BeginInvokeOnMainThread (Action action) => NSRunLoop.Main.BeginInvokeOnMainThread (action);
+
+			public Ticker CreateTicker () => new TimerTicker ();
+
+			public Assembly[] GetAssemblies () => AppDomain.CurrentDomain.GetAssemblies ();
+
+			public string GetHash (string input) => GetMD5Hash (input);
+
+			public string GetMD5Hash (string input) => string.Concat (MD5.HashData (Encoding.UTF8.GetBytes (input)).Select (b => b.ToString ("x2")));
+
+			public double GetNamedSize (NamedSize size, Type targetElementType, bool useOldSizes)
+			{
+				switch (size) {
+				case NamedSize.Micro: return 12;
+				case NamedSize.Small: return 14;
+				case NamedSize.Large: return 22;
+				case NamedSize.Title: return 28;
+				default: return 17;
+				}
+			}
+
+			public Color GetNamedColor (string name) => Color.Default;
+
+			public Task<Stream> GetStreamAsync (Uri uri, CancellationToken cancellationToken) => new HttpClient ().GetStreamAsync (uri, cancellationToken);
+
+			public IIsolatedStorageFile GetUserStoreForApplication () => throw new NotSupportedException ("No isolated storage on this host.");
+
+			public void OpenUriAction (Uri uri) => Console.WriteLine ("[screen] open: {0}", uri);
+
+			public void StartTimer (TimeSpan interval, Func<bool> callback)
+			{
+				Timer timer = null;
+				timer = new Timer (_ => BeginInvokeOnMainThread (() => {
+					if (!callback ())
+						timer.Dispose ();
+				}), null, interval, interval);
+			}
+
+			public void QuitApplication () => Environment.Exit (0);
+
+			public SizeRequest GetNativeSize (VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest (new Size (0, 0));
+		}
+
+		class TimerTicker : Ticker
+		{
+			Timer timer;
+
+			protected override void EnableTimer ()
+			{
+				timer = new Timer (_ => Device.BeginInvokeOnMainThread (() => SendSignals ()), null, 16, 16);
+			}
+
+			protected override void DisableTimer ()
+			{
+				timer?.Dispose ();
+				timer = null;
+			}
+		}
+	}
+
+	public class FormsApplicationDelegate : UIApplicationDelegate
+	{
+		Application application;
+
+		/// <summary>
+		/// Shows the app's MainPage in a key window and starts the app, once.
+		/// </summary>
+		protected void LoadApplication (Application application)
+		{
+			if (this.application != null)
+				return;
+			this.application = application;
+			Application.SetCurrentApplication (application);
+			Window = new UIWindow { RootViewController = PageExtensions.CreateViewController (application.MainPage) };
+			application.ModalPushed += (s, e) => {
+				var top = Window.RootViewController;
+				while (top.PresentedViewController != null)
+					top = top.PresentedViewController;
+				top.PresentViewController (e.Modal.CreateViewController (), true, null);
+			};
+			application.ModalPopped += (s, e) => {
+				var top = Window.RootViewController;
+				while (top.PresentedViewController?.PresentedViewController != null)
+					top = top.PresentedViewController;
+				top.DismissViewController (true, null);
+			};
+			Window.MakeKeyAndVisible ();
+			application.SendStart ();
+		}
+	}
+
+	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+	{
+		public ElementChangedEventArgs (TElement oldElement, TElement newElement)
+		{
+			OldElement = oldElement;
+			NewElement = newElement;
+		}
+
+		public TElement OldElement { get; }
+		public TElement NewElement { get; }
+	}
+
+	public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+	{
+		public VisualElementChangedEventArgs (VisualElement oldElement, VisualElement newElement)
+			: base (oldElement, newElement)
+		{
+		}
+	}
+
+	/// <summary>
+	/// A renderer that shows a page through its view controller.
+	/// </summary>
+	public interface IVisualElementRenderer : IRegisterable
+	{
+		VisualElement Element { get; }
+		UIViewController ViewController { get; }
+		void SetElement (VisualElement element);
+	}
+
+	/// <summary>
+	/// Shows a page: it appears with its controller and disappears with it; on a navigation page
+	/// the pushed page appears and covers the one below, which appears again when it is popped.
+	/// </summary>
+	public class PageRenderer : UIViewController, IVisualElementRenderer
+	{
+		public VisualElement Element { get; private set; }
+
+		public UIViewController ViewController => this;
+
+		public void SetElement (VisualElement element)
+		{
+			var old = Element;
+			Element = element;
+			if (element is NavigationPage navigation) {
+				navigation.Pushed += (s, e) => {
+					var stack = navigation.Navigation.NavigationStack;
+					if (stack.Count > 1)
+						stack [stack.Count - 2].SendDisappearing ();
+					Console.WriteLine ("[screen] push: {0}", Describe (e.Page));
+					e.Page.SendAppearing ();
+				};
+				navigation.Popped += (s, e) => {
+					Console.WriteLine ("[screen] pop: {0}", Describe (e.Page));
+					e.Page.SendDisappearing ();
+					navigation.CurrentPage?.SendAppearing ();
+				};
+			}
+			OnElementChanged (new VisualElementChangedEventArgs (old, element));
+		}
+
+		protected virtual void OnElementChanged (VisualElementChangedEventArgs e)
+		{
+		}
+
+		public override void ViewWillAppear (bool animated)
+		{
+			(Element as Page)?.SendAppearing ();
+		}
+
+		public override void ViewWillDisappear (bool animated)
+		{
+			(Element as Page)?.SendDisappearing ();
+		}
+
+		internal static string Describe (Page page)
+		{
+			while (page is NavigationPage navigation && navigation.CurrentPage != null)
+				page = navigation.CurrentPage;
+			return string.IsNullOrEmpty (page?.Title) ? page?.GetType ().Name : $"{page.GetType ().Name} \"{page.Title}\"";
+		}
+
+		public override string ToString () => Describe (Element as Page) ?? base.ToString ();
+	}
+
+	public class CarouselPageRenderer : PageRenderer
+	{
+		public CarouselPageRenderer ()
+		{
+			View.AddSubview (new UIScrollView { PagingEnabled = true });
+		}
+	}
+
+	public class CellRenderer : IRegisterable
+	{
+		public virtual UITableViewCell GetCell (Cell item, UITableViewCell reusableCell, UITableView tv)
+		{
+			return reusableCell ?? new UITableViewCell ();
+		}
+	}
+
+	public class SwitchCellRenderer : CellRenderer
+	{
+		public override UITableViewCell GetCell (Cell item, UITableViewCell reusableCell, UITableView tv)
+		{
+			var cell = base.GetCell (item, reusableCell, tv);
+			cell.TextLabel.Text = (item as SwitchCell)?.Text;
+			return cell;
+		}
+	}
+
+	public static class PageExtensions
+	{
+		/// <summary>
+		/// The controller of the page's registered renderer, or of a plain page renderer.
+		/// </summary>
+		public static UIViewController CreateViewController (this Page page)
+		{
+			var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer> (page) ?? new PageRenderer ();
+			renderer.SetElement (page);
+			return renderer.ViewController;
+		}
+	}
+}
