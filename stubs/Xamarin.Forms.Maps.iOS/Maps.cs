@@ -1,0 +1,20 @@
+// Stand-in for Xamarin.Forms.Maps and its iOS platform: the map view, and the platform's Init.
+namespace Xamarin.Forms.Maps
+{
+	public class Map : View
+	{
+	}
+}
+
+namespace Xamarin
+{
+	public static class FormsMaps
+	{
+		public static bool IsInitialized { get; private set; }
+
+		public static void Init ()
+		{
+			IsInitialized = true;
+		}
+	}
+}
