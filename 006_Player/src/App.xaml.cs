@@ -39,9 +39,9 @@ namespace Player
             // Log is created before the controller and visualizer, which both receive it below.
             Log = new Log();
 
-			if (Platform.Shared != null)
+			if (Player.Platform.Shared != null)
 			{
-                var platform = Platform.Shared;
+                var platform = Player.Platform.Shared;
 
                 var loadedAssemblies = new Lazy<LoadedAssemblies> (() => new LoadedAssemblies (platform));
 

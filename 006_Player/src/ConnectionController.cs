@@ -188,8 +188,8 @@ namespace Player
 		void RestartTcpPunchThread ()
 		{
 			if (lastPunchInfo != null) {
+				// The cancelled thread ends by itself: this runtime cannot abort threads.
 				lastPunchInfo.Item2.Cancel ();
-				lastPunchInfo.Item1.Abort ();
 				lastPunchInfo = null;
 			}
 			var cts = new CancellationTokenSource ();

@@ -40,5 +40,7 @@ namespace Player
         Paired,
         Error,
         NeverPaired,
+        PreviouslyPaired,
+        None,
     }
 }

@@ -2,6 +2,8 @@
 
 using System.Collections.Generic;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Player.Metrics))]
+
 namespace Player
 {
     public class Metrics : IMetrics

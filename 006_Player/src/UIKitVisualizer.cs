@@ -250,7 +250,7 @@ namespace Player
         void VisualizeFormsApplication (RunResults rr, Application app)
         {
             // OnStart is called through reflection because it is protected on Application.
-            var m = app.GetType ().GetMethod ("OnStart");
+            var m = app.GetType ().GetMethod ("OnStart", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             m?.Invoke (app, null);
 
             var mp = app.MainPage;

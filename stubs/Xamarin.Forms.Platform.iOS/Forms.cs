@@ -17,6 +17,19 @@ using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms
 {
+	public static class PageExtensions
+	{
+		/// <summary>
+		/// The controller of the page's registered renderer, or of a plain page renderer.
+		/// </summary>
+		public static UIViewController CreateViewController (this Page page)
+		{
+			var renderer = Registrar.Registered.GetHandlerForObject<Platform.iOS.IVisualElementRenderer> (page) ?? new Platform.iOS.PageRenderer ();
+			renderer.SetElement (page);
+			return renderer.ViewController;
+		}
+	}
+
 	[AttributeUsage (AttributeTargets.Assembly, AllowMultiple = true)]
 	public sealed class ExportRendererAttribute : HandlerAttribute
 	{
@@ -268,19 +281,6 @@ namespace Xamarin.Forms.Platform.iOS
 			var cell = base.GetCell (item, reusableCell, tv);
 			cell.TextLabel.Text = (item as SwitchCell)?.Text;
 			return cell;
-		}
-	}
-
-	public static class PageExtensions
-	{
-		/// <summary>
-		/// The controller of the page's registered renderer, or of a plain page renderer.
-		/// </summary>
-		public static UIViewController CreateViewController (this Page page)
-		{
-			var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer> (page) ?? new PageRenderer ();
-			renderer.SetElement (page);
-			return renderer.ViewController;
 		}
 	}
 }

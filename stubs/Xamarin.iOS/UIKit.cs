@@ -234,6 +234,7 @@ namespace UIKit
 			Hidden = false;
 			UIApplication.SharedApplication.KeyWindow = this;
 			Console.WriteLine ("[screen] window: {0}", RootViewController);
+			RootViewController?.ViewWillAppear (false);
 		}
 	}
 

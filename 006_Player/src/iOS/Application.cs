@@ -5,6 +5,8 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(Player.CustomSwitchCell), typeof(Player.iOS.CustomSwitchCellRenderer))]
+
 namespace Player.iOS
 {
     public class Application

@@ -4,6 +4,8 @@ using Xamarin.Forms.Platform.iOS;
 using ZXing;
 using ZXing.Mobile;
 
+[assembly: ExportRenderer(typeof(Player.Pages.IntroPage), typeof(Player.iOS.Renderers.MyCarouselPage))]
+
 namespace Player.iOS.Renderers
 {
     public class MyCarouselPage : CarouselPageRenderer
