@@ -27,7 +27,7 @@ namespace MonkeyCache.FileStore
 
 		public static IBarrel Current => current ?? (current = new Barrel ());
 
-		readonly string folder = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), ApplicationId);
+		readonly string folder = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), ApplicationId);
 
 		class Entry
 		{

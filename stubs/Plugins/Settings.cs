@@ -30,7 +30,7 @@ namespace Plugin.Settings
 		{
 			readonly object sync = new object ();
 
-			static string FilePath => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData),
+			static string FilePath => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
 				Assembly.GetEntryAssembly ()?.GetName ().Name ?? "Player", "Settings.json");
 
 			JObject Load ()

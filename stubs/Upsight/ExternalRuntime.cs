@@ -46,7 +46,7 @@ namespace Upsight
 		/// <summary>
 		/// Where the IDE's files are kept, in the application's data.
 		/// </summary>
-		public static string DeploymentFolder => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData),
+		public static string DeploymentFolder => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
 			Assembly.GetEntryAssembly ()?.GetName ().Name ?? "Player", "Deployments");
 
 		public static Task DeleteExternalFilesAsync ()

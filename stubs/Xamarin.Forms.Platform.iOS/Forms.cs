@@ -217,6 +217,7 @@ namespace Xamarin.Forms.Platform.iOS
 		{
 			var old = Element;
 			Element = element;
+			element.IsPlatformEnabled = true;
 			if (element is NavigationPage navigation) {
 				navigation.Pushed += (s, e) => {
 					var stack = navigation.Navigation.NavigationStack;

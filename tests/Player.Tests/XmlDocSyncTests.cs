@@ -120,11 +120,11 @@ namespace Player.Tests
         [Fact]
         public void AssemblyNameFollowsStyleAndPlatform()
         {
-            string Name(ApiStyle s, Platform p) => new MsDocXmlBuilder(s, p).GetMsDoc().Root.Element("assembly").Element("name").Value;
-            Assert.Equal("monotouch", Name(ApiStyle.Classic, Platform.iOS));
-            Assert.Equal("Xamarin.iOS", Name(ApiStyle.Unified, Platform.iOS));
-            Assert.Equal("XamMac", Name(ApiStyle.Classic, Platform.Mac));
-            Assert.Equal("Xamarin.Mac", Name(ApiStyle.Unified, Platform.Mac));
+            string Name(ApiStyle s, Xamarin.XmlDocSync.Platform p) => new MsDocXmlBuilder(s, p).GetMsDoc().Root.Element("assembly").Element("name").Value;
+            Assert.Equal("monotouch", Name(ApiStyle.Classic, Xamarin.XmlDocSync.Platform.iOS));
+            Assert.Equal("Xamarin.iOS", Name(ApiStyle.Unified, Xamarin.XmlDocSync.Platform.iOS));
+            Assert.Equal("XamMac", Name(ApiStyle.Classic, Xamarin.XmlDocSync.Platform.Mac));
+            Assert.Equal("Xamarin.Mac", Name(ApiStyle.Unified, Xamarin.XmlDocSync.Platform.Mac));
         }
     }
 }

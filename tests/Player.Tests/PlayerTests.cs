@@ -1,0 +1,328 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Foundation;
+using Player;
+using Player.Converters;
+using Player.Pages;
+using Player.ViewModel;
+using UIKit;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Player.Tests
+{
+	/// <summary>
+	/// The Player booted once through the stand-in host, as the program starts, with its data in a
+	/// folder of its own; what it writes to standard output is kept as its screen.
+	/// </summary>
+	public class PlayerHost : TextWriter
+	{
+		static readonly Lazy<PlayerHost> shared = new Lazy<PlayerHost> (() => new PlayerHost ());
+		public static PlayerHost Shared => shared.Value;
+
+		readonly TextWriter console = Console.Out;
+		readonly StringBuilder output = new StringBuilder ();
+		public readonly string Root = Path.Combine (Path.GetTempPath (), "player-tests-" + Guid.NewGuid ().ToString ("N"));
+		public App App { get; private set; }
+
+		PlayerHost ()
+		{
+			Environment.SetEnvironmentVariable ("HOME", Root);
+			Environment.SetEnvironmentVariable ("XDG_CONFIG_HOME", Path.Combine (Root, "config"));
+			Environment.SetEnvironmentVariable ("XDG_DATA_HOME", Path.Combine (Root, "data"));
+			Environment.SetEnvironmentVariable ("PLAYER_CAMERA_IMAGE", Camera);
+			Directory.CreateDirectory (Root);
+			Console.SetOut (this);
+			Assert.NotNull (typeof (Player.iOS.PlayerApp).Assembly);
+			new Thread (() => UIApplication.Main (new string [0], "PlayerApp", "AppDelegate")) { IsBackground = true }.Start ();
+			WaitFor (() => Output.Contains ("[screen] window: PlayerPage"));
+			App = OnMain (() => (App)Application.Current);
+		}
+
+		public string Camera => Path.Combine (Root, "camera.pgm");
+
+		public override Encoding Encoding => Encoding.UTF8;
+
+		public override void Write (char value)
+		{
+			lock (output)
+				output.Append (value);
+			console.Write (value);
+		}
+
+		public string Output {
+			get { lock (output) return output.ToString (); }
+		}
+
+		/// <summary>
+		/// What is written to the screen from now on.
+		/// </summary>
+		public Func<string> ScreenFromNow ()
+		{
+			var start = Output.Length;
+			return () => Output.Substring (start);
+		}
+
+		public static T OnMain<T> (Func<T> f)
+		{
+			var result = default (T);
+			NSRunLoop.Main.InvokeOnMainThread (() => result = f ());
+			return result;
+		}
+
+		public static void OnMain (Action a) => NSRunLoop.Main.InvokeOnMainThread (a);
+
+		public static void WaitFor (Func<bool> condition, int seconds = 60)
+		{
+			var end = DateTime.UtcNow.AddSeconds (seconds);
+			while (!OnMain (condition)) {
+				Assert.True (DateTime.UtcNow < end, "timed out waiting");
+				Thread.Sleep (50);
+			}
+		}
+
+		public PlayerPage PlayerPage => OnMain (() => (PlayerPage)((NavigationPage)App.MainPage).RootPage);
+		public PlayerViewModel ViewModel => OnMain (() => (PlayerViewModel)PlayerPage.BindingContext);
+
+		public static void Click (Page page, string text)
+		{
+			OnMain (() => page.LogicalChildren.OfType<Element> ().SelectMany (Descendants).OfType<Button> ().First (b => b.Text == text).SendClicked ());
+		}
+
+		static IEnumerable<Element> Descendants (Element e) => new [] { e }.Concat (e.LogicalChildren.SelectMany (Descendants));
+
+		/// <summary>
+		/// A camera picture of a QR code, as a binary graymap.
+		/// </summary>
+		public void ShowToCamera (string text)
+		{
+			var matrix = new ZXing.QrCode.QRCodeWriter ().encode (text, ZXing.BarcodeFormat.QR_CODE, 200, 200);
+			var pgm = new List<byte> (Encoding.ASCII.GetBytes ($"P5\n{matrix.Width} {matrix.Height}\n255\n"));
+			for (int y = 0; y < matrix.Height; y++)
+				for (int x = 0; x < matrix.Width; x++)
+					pgm.Add (matrix [x, y] ? (byte)0 : (byte)255);
+			File.WriteAllBytes (Camera, pgm.ToArray ());
+		}
+	}
+
+	[CollectionDefinition ("Player", DisableParallelization = true)]
+	public class PlayerCollection
+	{
+	}
+
+	[Collection ("Player")]
+	public class PlayerTests
+	{
+		readonly PlayerHost host = PlayerHost.Shared;
+
+		[Fact]
+		public void StartShowsPlayerPageAndWarmsUp ()
+		{
+			Assert.IsType<PlayerNavigationPage> (host.App.MainPage);
+			Assert.Contains ("[screen] window: PlayerPage \"Xamarin Live Player\"", host.Output);
+			PlayerHost.WaitFor (() => host.Output.Contains ("Warmup complete"), 120);
+			Assert.Equal ("Pair Live Player", host.ViewModel.PairButtonText);
+		}
+
+		[Fact]
+		public void FirstRunWizardGoesBackAndForthAndFinishClearsBothFlags ()
+		{
+			PlayerHost.WaitFor (() => host.App.MainPage.Navigation.ModalStack.OfType<IntroPage> ().Any ());
+			var intro = PlayerHost.OnMain (() => host.App.MainPage.Navigation.ModalStack.OfType<IntroPage> ().Single ());
+			Assert.True (Settings.InFirstRunWizard);
+			Page Selected () => PlayerHost.OnMain (() => (Page)intro.SelectedItem);
+
+			PlayerHost.Click (intro.Children [0], "Next");
+			Assert.Same (intro.FindByName<ContentPage> ("PageLiveRun"), Selected ());
+			PlayerHost.Click (Selected (), "Back");
+			Assert.Same (intro.Children [0], Selected ());
+			for (int i = 0; i < 5; i++)
+				PlayerHost.Click (Selected (), "Next");
+			Assert.Same (intro.FindByName<ContentPage> ("PageEnable"), Selected ());
+
+			var screen = host.ScreenFromNow ();
+			PlayerHost.Click (Selected (), "Finish");
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: IntroPage"));
+			Assert.False (Settings.InFirstRunWizard);
+			Assert.False (Settings.FirstRun);
+		}
+
+		[Fact]
+		public void CodePageShowsTheStoredCodeAndHandsItOn ()
+		{
+			var screen = host.ScreenFromNow ();
+			var page = PlayerHost.OnMain (() => new CodePage ());
+			PlayerHost.OnMain (() => host.PlayerPage.Navigation.PushModalAsync (page));
+
+			Assert.Contains ("[screen] present: CodePage", screen ());
+			Assert.Equal (Settings.SecretCode, page.FindByName<Label> ("LabelCode").Text);
+			Assert.Equal (Settings.SecretCode, App.ConnectionController.SecretCode);
+			Assert.Equal (Mono.Debuggee.Soft.SecretCode.ValidLength, Settings.SecretCode.Length);
+
+			PlayerHost.Click (page, "Close");
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: CodePage"));
+		}
+
+		[Fact]
+		public void ScannedCodeBecomesTheCodeAndAnInvalidOneAlerts ()
+		{
+			var screen = host.ScreenFromNow ();
+			host.ShowToCamera ("TOO-LONG-CODE");
+			PlayerHost.OnMain (() => host.ViewModel.ScanCommand.Execute (null));
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] alert: Invalid Code"));
+			var scanner = PlayerHost.OnMain (() => host.App.MainPage.Navigation.ModalStack.OfType<NewScannerPage> ().Single ());
+			// Scanning resumes after the alert, and a valid code is read.
+			host.ShowToCamera ("QR12CD");
+			PlayerHost.WaitFor (() => host.ViewModel.Code == "QR12CD");
+			Assert.Equal ("QR12CD", Settings.SecretCode);
+			Assert.Equal ("QR12CD", App.ConnectionController.SecretCode);
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: NewScannerPage"));
+			Assert.False (PlayerHost.OnMain (() => scanner.FindByName<ZXing.Net.Mobile.Forms.ZXingScannerView> ("ScannerView").IsScanning));
+			File.Delete (host.Camera);
+		}
+
+		[Fact]
+		public void DebuggerConnectingPairsAndLosingItIsAnError ()
+		{
+			Assert.NotEmpty (Settings.SecretCode);
+			var socket = new System.Net.Sockets.Socket (System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+			socket.Connect ("127.0.0.1", 37847);
+			var debugger = new TestDebugger (socket);
+			debugger.Connect ();
+			PlayerHost.WaitFor (() => host.ViewModel.PairingStatus == PairingStatus.Paired);
+			Assert.True (host.ViewModel.IsConnected);
+
+			debugger.ForceDisconnect ();
+			PlayerHost.WaitFor (() => host.ViewModel.PairingStatus == PairingStatus.Error);
+			Assert.False (host.ViewModel.IsConnected);
+		}
+
+		[Fact]
+		public void ClearCacheDeletesTheDeployedFiles ()
+		{
+			var deployed = Path.Combine (Upsight.ExternalBuildController.DeploymentFolder, "App.cs");
+			Directory.CreateDirectory (Path.GetDirectoryName (deployed));
+			File.WriteAllText (deployed, "class App {}");
+			var about = PlayerHost.OnMain (() => new AboutPage ());
+
+			PlayerHost.OnMain (() => about.DeleteExternalFilesCommand.Execute (null));
+
+			PlayerHost.WaitFor (() => !Directory.Exists (Upsight.ExternalBuildController.DeploymentFolder));
+			PlayerHost.WaitFor (() => about.FindByName<Label> ("LabelClearCache").IsVisible);
+		}
+
+		[Fact]
+		public void SettingsSwitchesAreSavedWhenThePageIsLeft ()
+		{
+			var compile = Settings.PopUpCompileErrors;
+			var page = PlayerHost.OnMain (() => new SettingsPage ());
+			PlayerHost.OnMain (() => host.PlayerPage.Navigation.PushAsync (page));
+			var cell = PlayerHost.OnMain (() => ((TableView)page.Content).Root [0].OfType<SwitchCell> ().First (c => c.Text == "Show Compile Errors"));
+
+			PlayerHost.OnMain (() => cell.On = !compile);
+			Assert.Equal (compile, Settings.PopUpCompileErrors);
+			PlayerHost.OnMain (() => host.PlayerPage.Navigation.PopAsync ());
+
+			PlayerHost.WaitFor (() => Settings.PopUpCompileErrors == !compile);
+			Settings.PopUpCompileErrors = compile;
+		}
+
+		[Fact]
+		public void LogEntriesPersistAndExportComposesAnEmail ()
+		{
+			var log = new Log ();
+			log.Report (LogLevel.Error, "Build Error", "CS1002: ; expected", LogType.Compile, LogDisplay.HomeScreen);
+
+			var reloaded = new Log ();
+			reloaded.LoadLog ();
+			Assert.Contains (reloaded.Entries, e => e.Title == "Build Error" && e.Message == "CS1002: ; expected" && e.Type == LogType.Compile);
+
+			var screen = host.ScreenFromNow ();
+			PlayerHost.OnMain (() => new LogsViewModel (new ContentPage ()).ExportLog (reloaded));
+			var email = screen ().Split ('\n').Single (l => l.StartsWith ("[screen] email: Xamarin Live Player Logs"));
+			var file = email.Substring (email.LastIndexOf (" | ") + 3).Trim ();
+			Assert.Contains ("Title=Build Error", File.ReadAllText (file));
+
+			reloaded.ClearLog ();
+			var cleared = new Log ();
+			cleared.LoadLog ();
+			Assert.Empty (cleared.Entries);
+		}
+
+		[Fact]
+		public void ConnectionTestFillsItsLinesAndVerdict ()
+		{
+			var vm = PlayerHost.OnMain (() => new ConnectionTestViewModel (new ContentPage ()));
+			PlayerHost.OnMain (() => vm.StartTestCommand.Execute (null));
+			PlayerHost.WaitFor (() => vm.IsBusy);
+			PlayerHost.WaitFor (() => !vm.IsBusy);
+
+			Assert.Matches ("^WiFi: turned (on|off)$", vm.WiFiTest);
+			Assert.StartsWith ("IP: ", vm.IPTest);
+			Assert.Matches ("^Server Access: (not )?reachable$", vm.AccessTest);
+			var allGood = vm.WiFiTest.EndsWith ("on") && vm.IPTest.StartsWith ("IP: valid") && vm.AccessTest.EndsWith (": reachable");
+			Assert.Equal (allGood ? PairingStatus.NeverPaired : PairingStatus.Error, vm.Status);
+			Assert.Equal (allGood, vm.Error.StartsWith ("Everything looks good"));
+		}
+
+		[Fact]
+		public void AlertsFollowThePopUpSettings ()
+		{
+			var screen = host.ScreenFromNow ();
+			Settings.PopUpCompileErrors = false;
+			Visualizer.Shared.AlertError ("Quiet compile", "hidden", LogType.Compile);
+			Settings.PopUpCompileErrors = true;
+			Visualizer.Shared.AlertError ("Loud compile", "shown", LogType.Compile);
+			Settings.PopUpRuntimeErrors = false;
+			Visualizer.Shared.AlertError ("Quiet runtime", "hidden", LogType.Runtime);
+			Settings.PopUpRuntimeErrors = true;
+			Visualizer.Shared.AlertError ("Loud runtime", new InvalidOperationException ("inner"), LogType.Runtime);
+			Settings.PopUpCompileErrors = false;
+
+			PlayerHost.WaitFor (() => App.Log.Entries.Any (e => e.Title == "Loud runtime"));
+			Assert.Contains ("[screen] toast: Loud compile | shown", screen ());
+			Assert.Contains ("[screen] toast: Loud runtime | inner (InvalidOperationException)", screen ());
+			Assert.DoesNotContain ("[screen] toast: Quiet", screen ());
+			Assert.Contains (App.Log.Entries, e => e.Title == "Quiet runtime");
+		}
+
+		[Fact]
+		public void ConvertersFollowStatusAndPairing ()
+		{
+			var image = new StatusToImageConverter ();
+			var text = new StatusToTextConverter ();
+			var info = new StatusToInfoConverter ();
+			string File (PairingStatus s) => ((FileImageSource)image.Convert (s, null, null, null)).File;
+			string Text (PairingStatus s) => (string)text.Convert (s, null, null, null);
+			string Info (PairingStatus s) => (string)info.Convert (s, null, null, null);
+
+			Assert.Equal ("status_paired.png", File (PairingStatus.Paired));
+			Assert.Equal ("status_pairing.png", File (PairingStatus.Pairing));
+			Assert.Equal ("status_pairing_error.png", File (PairingStatus.Error));
+			Assert.Equal ("status_never_paired.png", File (PairingStatus.PreviouslyPaired));
+
+			var lastConnected = Settings.LastConnectedCode;
+			Settings.LastConnectedCode = "";
+			Assert.Equal ("Paired with", Text (PairingStatus.Paired));
+			App.TriedPairingOnce = true;
+			Assert.Equal ("Retrying pairing with", Text (PairingStatus.Pairing));
+			Assert.Equal ("Couldn't pair with", Text (PairingStatus.Error));
+			Assert.Equal ("Hang tight, pairing wont take long.", Info (PairingStatus.Pairing));
+			Settings.LastConnectedCode = Settings.SecretCode;
+			Assert.Equal ("Connected to", Text (PairingStatus.Paired));
+			Assert.Equal ("Waiting for", Text (PairingStatus.Pairing));
+			App.WasConnected = true;
+			Assert.Equal ("Lost connection to", Text (PairingStatus.Error));
+			App.WasConnected = false;
+			Assert.Equal ("Unable to connect to", Text (PairingStatus.Error));
+			Assert.Equal ("Pair with", Text (PairingStatus.None));
+			Assert.Contains ($"on target '{Environment.MachineName} Player'", Info (PairingStatus.Paired));
+			Assert.Equal ("", Info (PairingStatus.NeverPaired));
+			Settings.LastConnectedCode = lastConnected;
+		}
+	}
+}
