@@ -202,6 +202,41 @@ namespace Player.Tests
 		}
 
 		[Fact]
+		public void IdeFilesBuildAndTheAppIsShownUntilStopped ()
+		{
+			var socket = new System.Net.Sockets.Socket (System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+			socket.Connect ("127.0.0.1", 37847);
+			var ide = new TestDebugger (socket);
+			ide.Connect ();
+			void Send (string path, string text)
+			{
+				var file = new Mono.Debuggee.Soft.SolutionFileRef { Path = path, Hash = text.GetHashCode ().ToString () };
+				var asked = ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.SET_FILES, w => { w.WriteId (1); w.WriteInt (1); file.Write (w); });
+				Assert.Equal (1, asked.ReadInt ());
+				var data = Encoding.UTF8.GetBytes (text);
+				ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.SET_FILE_CONTENTS, w => { w.WriteId (1); file.Write (w); w.WriteInt (0); w.WriteInt (data.Length); w.WriteBytes (data); });
+			}
+			Mono.Debuggee.Soft.PacketReader Run () => ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (0); });
+
+			Send ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = 42 }; } }");
+			var bad = Run ();
+			Assert.Equal (1, bad.ReadInt ());
+			Assert.Equal ((byte)Mono.Debuggee.Soft.SolutionBuildMessageKind.Error, bad.ReadByte ());
+			Assert.StartsWith ("CS0029", bad.ReadString ());
+			Assert.Equal ("App.cs", bad.ReadString ());
+			PlayerHost.WaitFor (() => App.Log.Entries.Any (e => e.Title == "Build Error" && e.Message.Contains ("CS0029")));
+
+			var screen = host.ScreenFromNow ();
+			Send ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = \"Hello Live\" }; } }");
+			Assert.Equal (0, Run ().ReadInt ());
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] present: ContentPage \"Hello Live\""));
+
+			ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.STOP);
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: ContentPage \"Hello Live\""));
+			ide.ForceDisconnect ();
+		}
+
+		[Fact]
 		public void ClearCacheDeletesTheDeployedFiles ()
 		{
 			var deployed = Path.Combine (Upsight.ExternalBuildController.DeploymentFolder, "App.cs");
