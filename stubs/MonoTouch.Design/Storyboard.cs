@@ -81,7 +81,6 @@ namespace MonoTouch.Design
 	public class UIKitObject
 	{
 		public string Id { get; set; }
-		public string ElementName { get; set; }
 		public Exception Error { get; set; }
 	}
 
@@ -127,8 +126,8 @@ namespace MonoTouch.Design
 		{
 			var id = (string)element.Attribute ("id");
 			if (!element.Name.LocalName.EndsWith ("Controller"))
-				return new UIKitObject { Id = id, ElementName = element.Name.LocalName };
-			var obj = new ProxiedUiKitObject { Id = id, ElementName = element.Name.LocalName };
+				return new UIKitObject { Id = id };
+			var obj = new ProxiedUiKitObject { Id = id };
 			var customClass = (string)element.Attribute ("customClass");
 			try {
 				if (customClass == null) {

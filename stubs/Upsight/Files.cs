@@ -50,11 +50,13 @@ namespace Upsight
 			return System.IO.File.WriteAllTextAsync (FullPath, text, encoding);
 		}
 
-		public async Task<Tuple<string, Encoding>> ReadTextAsync ()
+		/// <summary>
+		/// Read at once: callers wait for it on the main thread.
+		/// </summary>
+		public Task<Tuple<string, Encoding>> ReadTextAsync ()
 		{
-			if (FileSystem.IsMemory)
-				return Tuple.Create (FileSystem.Memory [RelativePath], Encoding.UTF8);
-			return Tuple.Create (await System.IO.File.ReadAllTextAsync (FullPath), Encoding.UTF8);
+			var text = FileSystem.IsMemory ? FileSystem.Memory [RelativePath] : System.IO.File.ReadAllText (FullPath);
+			return Task.FromResult (Tuple.Create (text, Encoding.UTF8));
 		}
 
 		public override string ToString () => $"{FileSystem.Scheme}:{FullPath}";

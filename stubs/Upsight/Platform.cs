@@ -77,12 +77,9 @@ namespace Upsight
 			var facades = platform.FacadeAssemblyRefs.Select (f => f.Path).ToList ();
 			var facadeNames = new HashSet<string> (facades.Select (System.IO.Path.GetFileName));
 			Paths = facades.Concat (assemblies.Where (a => !facadeNames.Contains (System.IO.Path.GetFileName (a)))).ToArray ();
-			DontExecuteAssemblyNames = platform.DontExecuteAssemblyNames;
 		}
 
 		public string[] Paths { get; }
-
-		public string[] DontExecuteAssemblyNames { get; }
 	}
 }
 

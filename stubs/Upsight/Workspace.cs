@@ -9,8 +9,6 @@ namespace Upsight
 	public class WorkspaceData
 	{
 		public static WorkspaceData EmptyWithoutAutoRun { get; } = new WorkspaceData ();
-
-		public bool AutoRun { get; private set; }
 	}
 
 	public class Workspace

@@ -10,11 +10,8 @@ namespace Xamarin
 {
 	public static class FormsMaps
 	{
-		public static bool IsInitialized { get; private set; }
-
 		public static void Init ()
 		{
-			IsInitialized = true;
 		}
 	}
 }

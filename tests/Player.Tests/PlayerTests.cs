@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Foundation;
+using Mono.Debuggee.Soft;
 using Player;
 using Player.Converters;
 using Player.Pages;
@@ -201,38 +202,65 @@ namespace Player.Tests
 			Assert.False (host.ViewModel.IsConnected);
 		}
 
-		[Fact]
-		public void IdeFilesBuildAndTheAppIsShownUntilStopped ()
+		static TestDebugger ConnectIde ()
 		{
 			var socket = new System.Net.Sockets.Socket (System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
 			socket.Connect ("127.0.0.1", 37847);
 			var ide = new TestDebugger (socket);
 			ide.Connect ();
-			void Send (string path, string text)
-			{
-				var file = new Mono.Debuggee.Soft.SolutionFileRef { Path = path, Hash = text.GetHashCode ().ToString () };
-				var asked = ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.SET_FILES, w => { w.WriteId (1); w.WriteInt (1); file.Write (w); });
-				Assert.Equal (1, asked.ReadInt ());
-				var data = Encoding.UTF8.GetBytes (text);
-				ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.SET_FILE_CONTENTS, w => { w.WriteId (1); file.Write (w); w.WriteInt (0); w.WriteInt (data.Length); w.WriteBytes (data); });
-			}
-			Mono.Debuggee.Soft.PacketReader Run () => ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (0); });
+			return ide;
+		}
 
-			Send ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = 42 }; } }");
-			var bad = Run ();
+		static void SendFiles (TestDebugger ide, params (string Path, string Text)[] files)
+		{
+			var refs = files.Select (f => new SolutionFileRef { Path = f.Path, Hash = f.Text.GetHashCode ().ToString () }).ToArray ();
+			var asked = ide.Request (CommandSet.SOLUTION, (int)CmdSolution.SET_FILES, w => { w.WriteId (1); w.WriteInt (refs.Length); foreach (var r in refs) r.Write (w); });
+			Assert.Equal (files.Length, asked.ReadInt ());
+			foreach (var (path, text) in files) {
+				var data = Encoding.UTF8.GetBytes (text);
+				ide.Request (CommandSet.SOLUTION, (int)CmdSolution.SET_FILE_CONTENTS, w => { w.WriteId (1); refs.First (r => r.Path == path).Write (w); w.WriteInt (0); w.WriteInt (data.Length); w.WriteBytes (data); });
+			}
+		}
+
+		static PacketReader Run (TestDebugger ide) => ide.Request (CommandSet.SOLUTION, (int)CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (0); });
+
+		[Fact]
+		public void IdeFilesBuildAndTheAppIsShownUntilStopped ()
+		{
+			var ide = ConnectIde ();
+			SendFiles (ide, ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = 42 }; } }"));
+			var bad = Run (ide);
 			Assert.Equal (1, bad.ReadInt ());
-			Assert.Equal ((byte)Mono.Debuggee.Soft.SolutionBuildMessageKind.Error, bad.ReadByte ());
+			Assert.Equal ((byte)SolutionBuildMessageKind.Error, bad.ReadByte ());
 			Assert.StartsWith ("CS0029", bad.ReadString ());
 			Assert.Equal ("App.cs", bad.ReadString ());
 			PlayerHost.WaitFor (() => App.Log.Entries.Any (e => e.Title == "Build Error" && e.Message.Contains ("CS0029")));
 
 			var screen = host.ScreenFromNow ();
-			Send ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = \"Hello Live\" }; } }");
-			Assert.Equal (0, Run ().ReadInt ());
+			SendFiles (ide, ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = \"Hello Live\" }; } }"));
+			Assert.Equal (0, Run (ide).ReadInt ());
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] present: ContentPage \"Hello Live\""));
 
-			ide.Request (Mono.Debuggee.Soft.CommandSet.SOLUTION, (int)Mono.Debuggee.Soft.CmdSolution.STOP);
+			ide.Request (CommandSet.SOLUTION, (int)CmdSolution.STOP);
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: ContentPage \"Hello Live\""));
+			ide.ForceDisconnect ();
+		}
+
+		[Fact]
+		public void StoryboardAppGetsItsInitialControllerInAWindow ()
+		{
+			var ide = ConnectIde ();
+			var screen = host.ScreenFromNow ();
+			SendFiles (ide,
+				("AppDelegate.cs", "[Foundation.Register (\"AppDelegate\")] public class AppDelegate : UIKit.UIApplicationDelegate { public override UIKit.UIWindow Window { get; set; } }\n" +
+					"[Foundation.Register (\"ViewController\")] public class ViewController : UIKit.UIViewController { public ViewController () { Title = \"Hello Storyboard\"; } }"),
+				("Info.plist", "<plist><dict><key>UIMainStoryboardFile</key><string>Main</string></dict></plist>"),
+				("Main.storyboard", "<document initialViewController=\"vc1\"><scenes><scene sceneID=\"s1\"><objects><viewController id=\"vc1\" customClass=\"ViewController\" /></objects></scene></scenes></document>"));
+			Assert.Equal (0, Run (ide).ReadInt ());
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] window: Hello Storyboard"));
+
+			ide.Request (CommandSet.SOLUTION, (int)CmdSolution.STOP);
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] window: PlayerPage"));
 			ide.ForceDisconnect ();
 		}
 
