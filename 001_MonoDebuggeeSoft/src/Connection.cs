@@ -85,7 +85,7 @@ namespace Mono.Debuggee.Soft
 		protected void ReportError (string message, Exception ex)
 		{
 			logWriter?.WriteLine ("Error {0}: {1}", message, ex);
-			ErrorHandler?.Invoke (this, new ErrorHandlerEventArgs { ErrorMessage = message, Exception = ex });
+			ErrorHandler?.Invoke (this, new ErrorHandlerEventArgs { Exception = ex });
 		}
 
 		void ReceiveLoop ()

@@ -175,7 +175,6 @@ namespace Mono.Debuggee.Soft
 
 	public class ErrorHandlerEventArgs : EventArgs
 	{
-		public string ErrorMessage { get; set; }
 		public Exception Exception { get; set; }
 	}
 

@@ -66,7 +66,6 @@ namespace Upsight
 		readonly string appId, appName;
 		readonly EndPoint endPoint;
 		readonly IExternalVisualizer visualizer;
-		readonly Thread mainThread;
 		readonly Dictionary<string, string> hashes = new Dictionary<string, string> ();
 		SolutionFileRef[] files = new SolutionFileRef [0];
 
@@ -77,7 +76,6 @@ namespace Upsight
 			this.appName = appName;
 			this.endPoint = endPoint;
 			this.visualizer = visualizer;
-			this.mainThread = mainThread;
 			current = this;
 		}
 

@@ -38,27 +38,19 @@ namespace Upsight
 	{
 		public AppSettings (IKeyValueStorage storage)
 		{
-			Storage = storage;
 		}
-
-		public IKeyValueStorage Storage { get; }
 	}
 
 	/// <summary>
 	/// A facade assembly the apps compile against, by its path.
 	/// </summary>
-	public abstract class FacadeRef
+	public class FacadeRef
 	{
-		public static FacadeRef NewFacadeInterpretedPath (string path) => new FacadeInterpretedPath (path);
+		FacadeRef (string path) { Path = path; }
 
-		public abstract string Path { get; }
+		public static FacadeRef NewFacadeInterpretedPath (string path) => new FacadeRef (path);
 
-		public sealed class FacadeInterpretedPath : FacadeRef
-		{
-			internal FacadeInterpretedPath (string path) { Item = path; }
-			public string Item { get; }
-			public override string Path => Item;
-		}
+		public string Path { get; }
 	}
 
 	/// <summary>

@@ -17,15 +17,9 @@ namespace Upsight
 
 		public Workspace (WorkspaceData data, AppSettings settings, IUpsightPlatform platform, Lazy<LoadedAssemblies> loadedAssemblies)
 		{
-			Data = data;
-			Settings = settings;
-			Platform = platform;
 			LoadedAssemblies = loadedAssemblies;
 		}
 
-		public WorkspaceData Data { get; }
-		public AppSettings Settings { get; }
-		public IUpsightPlatform Platform { get; }
 		public Lazy<LoadedAssemblies> LoadedAssemblies { get; }
 
 		public Task OpenProjectAsync (FileRef file)

@@ -47,13 +47,13 @@ namespace Xamarin.Forms.Platform.iOS
 		// MessagingCenter holds its subscribers weakly: this one lives as long as the program.
 		static readonly object alertSubscriber = new object ();
 
-		public static bool IsInitialized { get; private set; }
+		static bool initialized;
 
 		public static void Init ()
 		{
-			if (IsInitialized)
+			if (initialized)
 				return;
-			IsInitialized = true;
+			initialized = true;
 			Device.PlatformServices = new IOSPlatformServices ();
 			Device.SetIdiom (TargetIdiom.Phone);
 			DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider> ();

@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace Foundation
 {
-	public class NSObject : IDisposable
+	public class NSObject
 	{
 		static readonly BlockingCollection<Action> mainQueue = new BlockingCollection<Action> ();
 		static Thread mainThread;
@@ -65,10 +65,6 @@ namespace Foundation
 		public void BeginInvokeOnMainThread (Action action)
 		{
 			mainQueue.Add (action);
-		}
-
-		public virtual void Dispose ()
-		{
 		}
 	}
 

@@ -61,10 +61,7 @@ namespace ObjCRuntime
 	{
 		public Class (string name)
 		{
-			Name = name;
 		}
-
-		public string Name { get; }
 	}
 
 	/// <summary>

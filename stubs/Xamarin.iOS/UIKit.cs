@@ -125,18 +125,12 @@ namespace UIKit
 		public static UIColor White { get; } = FromWhiteAlpha (1, 1);
 		public static UIColor Clear { get; } = FromWhiteAlpha (0, 0);
 
-		public float WhiteLevel { get; private set; }
-		public float Alpha { get; private set; }
-
-		public static UIColor FromWhiteAlpha (float white, float alpha) => new UIColor { WhiteLevel = white, Alpha = alpha };
+		public static UIColor FromWhiteAlpha (float white, float alpha) => new UIColor ();
 	}
 
 	public class UIFont : NSObject
 	{
-		public float PointSize { get; private set; }
-		public bool Bold { get; private set; }
-
-		public static UIFont BoldSystemFontOfSize (float size) => new UIFont { PointSize = size, Bold = true };
+		public static UIFont BoldSystemFontOfSize (float size) => new UIFont ();
 	}
 
 	public class UIScreen : NSObject
@@ -257,8 +251,6 @@ namespace UIKit
 
 		public UIViewController PresentedViewController { get; private set; }
 
-		public UIViewController PresentingViewController { get; private set; }
-
 		public virtual void ViewDidLoad ()
 		{
 		}
@@ -270,7 +262,6 @@ namespace UIKit
 		public virtual void PresentViewController (UIViewController viewController, bool animated, Action completionHandler)
 		{
 			PresentedViewController = viewController;
-			viewController.PresentingViewController = this;
 			Console.WriteLine ("[screen] present: {0}", viewController);
 			viewController.ViewWillAppear (animated);
 			completionHandler?.Invoke ();
@@ -281,7 +272,6 @@ namespace UIKit
 			var presented = PresentedViewController;
 			if (presented != null) {
 				PresentedViewController = null;
-				presented.PresentingViewController = null;
 				Console.WriteLine ("[screen] dismiss: {0}", presented);
 				presented.ViewWillDisappear (animated);
 			}
@@ -314,11 +304,9 @@ namespace UIKit
 
 	public class UIUserNotificationSettings : NSObject
 	{
-		public UIUserNotificationType Types { get; private set; }
-
 		public static UIUserNotificationSettings GetSettingsForTypes (UIUserNotificationType types, NSSet categories)
 		{
-			return new UIUserNotificationSettings { Types = types };
+			return new UIUserNotificationSettings ();
 		}
 	}
 
