@@ -1,8 +1,9 @@
 // Stand-in for Xamarin.Forms' iOS platform: gives Xamarin.Forms its platform services on the
-// stand-in iOS host, shows pages through view controllers, and answers alerts and action sheets
-// with their cancel choice. What a person would see appear is written as one line to standard
-// output: that is this host's screen.
+// stand-in iOS host, shows pages through view controllers that answer the touch screen (look, tap,
+// back), and shows alerts and action sheets until a tap answers them. What a person would see
+// appear is written as one line to standard output: that is this host's screen.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -59,14 +60,24 @@ namespace Xamarin.Forms.Platform.iOS
 			DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider> ();
 			Registrar.RegisterAll (new [] { typeof (ExportRendererAttribute) });
 
-			MessagingCenter.Subscribe<Page, AlertArguments> (alertSubscriber, Page.AlertSignalName, (page, alert) => {
-				Console.WriteLine ("[screen] alert: {0} | {1} | {2}", alert.Title, alert.Message, string.Join (" | ", new [] { alert.Accept, alert.Cancel }.Where (b => b != null)));
-				alert.SetResult (false);
-			});
-			MessagingCenter.Subscribe<Page, ActionSheetArguments> (alertSubscriber, Page.ActionSheetSignalName, (page, sheet) => {
-				Console.WriteLine ("[screen] action sheet: {0} | {1}", sheet.Title, string.Join (" | ", (sheet.Buttons ?? new string [0]).Concat (new [] { sheet.Destruction, sheet.Cancel }).Where (b => b != null)));
-				sheet.SetResult (sheet.Cancel);
-			});
+			MessagingCenter.Subscribe<Page, AlertArguments> (alertSubscriber, Page.AlertSignalName, (page, alert) => Present (
+				UIAlertController.Create (alert.Title, alert.Message, UIAlertControllerStyle.Alert),
+				(alert.Accept, () => alert.SetResult (true)),
+				(alert.Cancel, () => alert.SetResult (false))));
+			MessagingCenter.Subscribe<Page, ActionSheetArguments> (alertSubscriber, Page.ActionSheetSignalName, (page, sheet) => Present (
+				UIAlertController.Create (sheet.Title, null, UIAlertControllerStyle.ActionSheet),
+				(sheet.Buttons ?? new string [0]).Concat (new [] { sheet.Destruction, sheet.Cancel })
+					.Select (b => (b, (Action)(() => sheet.SetResult (b)))).ToArray ()));
+		}
+
+		/// <summary>
+		/// Shows the alert, with a button for each title given, over what is on top of the screen.
+		/// </summary>
+		static void Present (UIAlertController alert, params (string Title, Action Chosen)[] buttons)
+		{
+			foreach (var (title, chosen) in buttons.Where (b => b.Title != null))
+				alert.AddAction (UIAlertAction.Create (title, UIAlertActionStyle.Default, _ => chosen ()));
+			NSRunLoop.Main.BeginInvokeOnMainThread (() => UIApplication.SharedApplication.KeyWindow.TopViewController.PresentViewController (alert, true, null));
 		}
 
 		class SystemResourcesProvider : ISystemResourcesProvider
@@ -156,17 +167,12 @@ namespace Xamarin.Forms.Platform.iOS
 			this.application = application;
 			Application.SetCurrentApplication (application);
 			Window = new UIWindow { RootViewController = PageExtensions.CreateViewController (application.MainPage) };
-			application.ModalPushed += (s, e) => {
-				var top = Window.RootViewController;
-				while (top.PresentedViewController != null)
-					top = top.PresentedViewController;
-				top.PresentViewController (e.Modal.CreateViewController (), true, null);
-			};
+			application.ModalPushed += (s, e) => Window.TopViewController.PresentViewController (e.Modal.CreateViewController (), true, null);
 			application.ModalPopped += (s, e) => {
-				var top = Window.RootViewController;
-				while (top.PresentedViewController?.PresentedViewController != null)
-					top = top.PresentedViewController;
-				top.DismissViewController (true, null);
+				var presenting = Window.RootViewController;
+				while (presenting.PresentedViewController != null && (presenting.PresentedViewController as IVisualElementRenderer)?.Element != e.Modal)
+					presenting = presenting.PresentedViewController;
+				presenting.DismissViewController (true, null);
 			};
 			Window.MakeKeyAndVisible ();
 			application.SendStart ();
@@ -219,7 +225,11 @@ namespace Xamarin.Forms.Platform.iOS
 			Element = element;
 			element.IsPlatformEnabled = true;
 			if (element is NavigationPage navigation) {
+				// Each page on the stack has its controller, so its alerts show.
+				foreach (var page in navigation.Navigation.NavigationStack)
+					page.IsPlatformEnabled = true;
 				navigation.Pushed += (s, e) => {
+					e.Page.IsPlatformEnabled = true;
 					var stack = navigation.Navigation.NavigationStack;
 					if (stack.Count > 1)
 						stack [stack.Count - 2].SendDisappearing ();
@@ -249,11 +259,88 @@ namespace Xamarin.Forms.Platform.iOS
 			(Element as Page)?.SendDisappearing ();
 		}
 
-		internal static string Describe (Page page)
+		/// <summary>
+		/// The page itself, or a navigation page's current page.
+		/// </summary>
+		static Page Shown (Page page)
 		{
 			while (page is NavigationPage navigation && navigation.CurrentPage != null)
 				page = navigation.CurrentPage;
+			return page;
+		}
+
+		internal static string Describe (Page page)
+		{
+			page = Shown (page);
 			return string.IsNullOrEmpty (page?.Title) ? page?.GetType ().Name : $"{page.GetType ().Name} \"{page.Title}\"";
+		}
+
+		/// <summary>
+		/// The shown page's visible texts in order, each with the text a tap names and what the
+		/// tap does (null where a tap does nothing); a carousel shows its current page.
+		/// </summary>
+		IEnumerable<(string Shown, string Text, Action Tap)> Texts ()
+		{
+			var page = Shown (Element as Page);
+			return page is CarouselPage carousel ? Texts (carousel.CurrentPage) : Texts (page);
+		}
+
+		static IEnumerable<(string Shown, string Text, Action Tap)> Texts (Element element)
+		{
+			if (element is VisualElement visual && !visual.IsVisible)
+				yield break;
+			switch (element) {
+			case Page page:
+				foreach (var item in page.ToolbarItems)
+					yield return ($"[{item.Text}]", item.Text, ((IMenuItemController)item).Activate);
+				break;
+			case Label label:
+				var tap = label.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault ();
+				yield return (tap == null ? label.Text : $"[{label.Text}]", label.Text, tap == null ? null : () => tap.SendTapped (label));
+				yield break;
+			case Button button:
+				yield return ($"[{button.Text}]", button.Text, button.SendClicked);
+				yield break;
+			case Entry entry:
+				yield return ($"entry: {entry.Text}", null, null);
+				yield break;
+			case TableView table:
+				foreach (var cell in table.Root.SelectMany (section => section))
+					yield return Texts (cell, () => table.Model.RowSelected (cell));
+				yield break;
+			case ListView list:
+				foreach (var (cell, index) in list.TemplatedItems.Select ((cell, index) => (cell, index)))
+					yield return Texts (cell, () => list.NotifyRowTapped (index, cell));
+				yield break;
+			}
+			foreach (var child in element.LogicalChildren)
+				foreach (var text in Texts (child))
+					yield return text;
+		}
+
+		static (string Shown, string Text, Action Tap) Texts (Cell cell, Action tap)
+		{
+			if (cell is SwitchCell switchCell)
+				return ($"{switchCell.Text}: {(switchCell.On ? "on" : "off")}", switchCell.Text, () => switchCell.On = !switchCell.On);
+			var textCell = cell as TextCell;
+			return (string.IsNullOrEmpty (textCell?.Detail) ? textCell?.Text : $"{textCell.Text} | {textCell.Detail}", textCell?.Text, tap);
+		}
+
+		public override IEnumerable<string> Look () => new [] { ToString () }.Concat (Texts ().Select (t => t.Shown));
+
+		public override bool Tap (string text)
+		{
+			var tap = Texts ().FirstOrDefault (t => t.Text == text && t.Tap != null).Tap;
+			tap?.Invoke ();
+			return tap != null;
+		}
+
+		public override bool Back ()
+		{
+			if (!(Element is NavigationPage navigation) || navigation.Navigation.NavigationStack.Count < 2)
+				return false;
+			navigation.PopAsync ();
+			return true;
 		}
 
 		public override string ToString () => Describe (Element as Page) ?? base.ToString ();

@@ -1,7 +1,7 @@
 // Stand-in for the Xamarin.iOS SDK's UIKit namespace: the host's part of starting the app
 // (UIApplication.Main), windows and view controllers that keep their root, presented and
-// dismissed controllers, and the device facts the app asks for. What a person would see appear
-// is written as one line to standard output.
+// dismissed controllers, alerts, and the device facts the app asks for. What a person would see
+// appear is written as one line to standard output; standard input is the person's hand.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +43,17 @@ namespace UIKit
 		Alert = 4,
 	}
 
+	public enum UIAlertControllerStyle
+	{
+		ActionSheet,
+		Alert,
+	}
+
+	public enum UIAlertActionStyle
+	{
+		Default,
+	}
+
 	public enum UIImagePickerControllerCameraDevice
 	{
 		Rear,
@@ -77,7 +88,8 @@ namespace UIKit
 		/// <summary>
 		/// Starts the app as the host does: makes the classes registered under the two names the
 		/// shared application and its delegate, launches, then runs the main thread's queue until
-		/// the process ends. A line "shake" on standard input shakes the device.
+		/// the process ends. A line "shake" on standard input shakes the device; "look",
+		/// "tap &lt;text&gt;" and "back" touch the screen.
 		/// </summary>
 		public static void Main (string[] args, string principalClassName, string delegateClassName)
 		{
@@ -89,13 +101,31 @@ namespace UIKit
 			new Thread (() => {
 				string line;
 				while ((line = Console.In.ReadLine ()) != null) {
-					if (line.Trim () == "shake")
+					var command = line.Trim ();
+					if (command == "shake")
 						app.BeginInvokeOnMainThread (() => app.MotionEnded (UIEventSubtype.MotionShake, new UIEvent ()));
+					else if (command != "")
+						app.BeginInvokeOnMainThread (() => app.Touch (command));
 				}
 			}) { IsBackground = true, Name = "Device input" }.Start ();
 
 			app.Delegate.FinishedLaunching (app, new NSDictionary ());
 			NSObject.RunMainLoop ();
+		}
+
+		/// <summary>
+		/// The touch screen, on the controller on top of the key window: "look" writes what it
+		/// shows, "tap &lt;text&gt;" taps that text on it, "back" is the navigation bar's back button.
+		/// </summary>
+		void Touch (string command)
+		{
+			var top = KeyWindow?.TopViewController;
+			if (top == null)
+				return;
+			if (command == "look")
+				Console.WriteLine ("[screen] look: " + string.Join ("\n[screen]   ", top.Look ().Where (t => !string.IsNullOrWhiteSpace (t)).Select (t => t.Replace ('\n', ' '))));
+			else if (!(command == "back" ? top.Back () : command.StartsWith ("tap ") && top.Tap (command.Substring (4).Trim ())))
+				Console.WriteLine ("[screen] not on the screen: {0}", command);
 		}
 
 		static Type FindRegistered (string name)
@@ -223,6 +253,18 @@ namespace UIKit
 
 		public UIViewController RootViewController { get; set; }
 
+		/// <summary>
+		/// The root controller, or the last one presented over it.
+		/// </summary>
+		public UIViewController TopViewController {
+			get {
+				var top = RootViewController;
+				while (top?.PresentedViewController != null)
+					top = top.PresentedViewController;
+				return top;
+			}
+		}
+
 		public void MakeKeyAndVisible ()
 		{
 			Hidden = false;
@@ -251,6 +293,8 @@ namespace UIKit
 
 		public UIViewController PresentedViewController { get; private set; }
 
+		public UIViewController PresentingViewController { get; private set; }
+
 		public virtual void ViewDidLoad ()
 		{
 		}
@@ -262,7 +306,8 @@ namespace UIKit
 		public virtual void PresentViewController (UIViewController viewController, bool animated, Action completionHandler)
 		{
 			PresentedViewController = viewController;
-			Console.WriteLine ("[screen] present: {0}", viewController);
+			viewController.PresentingViewController = this;
+			Console.WriteLine (viewController is UIAlertController ? "[screen] {0}" : "[screen] present: {0}", viewController);
 			viewController.ViewWillAppear (animated);
 			completionHandler?.Invoke ();
 		}
@@ -286,7 +331,68 @@ namespace UIKit
 		{
 		}
 
+		/// <summary>
+		/// What this controller shows on the touch screen, as lines of text, the first naming it.
+		/// </summary>
+		public virtual IEnumerable<string> Look () => new [] { ToString () };
+
+		/// <summary>
+		/// Taps the text on what this controller shows: false when it is not there.
+		/// </summary>
+		public virtual bool Tap (string text) => false;
+
+		/// <summary>
+		/// The navigation bar's back button: false when there is none to go back with.
+		/// </summary>
+		public virtual bool Back () => false;
+
 		public override string ToString () => Title ?? GetType ().Name;
+	}
+
+	public class UIAlertAction : NSObject
+	{
+		internal Action<UIAlertAction> Handler;
+
+		public string Title { get; private set; }
+
+		public static UIAlertAction Create (string title, UIAlertActionStyle style, Action<UIAlertAction> handler)
+		{
+			return new UIAlertAction { Title = title, Handler = handler };
+		}
+	}
+
+	/// <summary>
+	/// An alert or action sheet: it stays on top of the screen until one of its buttons is tapped.
+	/// </summary>
+	public class UIAlertController : UIViewController
+	{
+		readonly List<UIAlertAction> actions = new List<UIAlertAction> ();
+
+		public string Message { get; set; }
+
+		public UIAlertControllerStyle PreferredStyle { get; private set; }
+
+		public static UIAlertController Create (string title, string message, UIAlertControllerStyle preferredStyle)
+		{
+			return new UIAlertController { Title = title, Message = message, PreferredStyle = preferredStyle };
+		}
+
+		public void AddAction (UIAlertAction action) => actions.Add (action);
+
+		public override bool Tap (string text)
+		{
+			var action = actions.FirstOrDefault (a => a.Title == text);
+			if (action == null)
+				return false;
+			PresentingViewController.DismissViewController (true, () => action.Handler?.Invoke (action));
+			return true;
+		}
+
+		public override string ToString ()
+		{
+			var texts = new [] { Title, Message }.Concat (actions.Select (a => a.Title)).Where (t => t != null);
+			return (PreferredStyle == UIAlertControllerStyle.Alert ? "alert: " : "action sheet: ") + string.Join (" | ", texts);
+		}
 	}
 
 	public class UIImagePickerController : UIViewController

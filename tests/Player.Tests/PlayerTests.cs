@@ -18,7 +18,8 @@ namespace Player.Tests
 {
 	/// <summary>
 	/// The Player booted once through the stand-in host, as the program starts, with its data in a
-	/// folder of its own; what it writes to standard output is kept as its screen.
+	/// folder of its own; what it writes to standard output is kept as its screen, and lines typed
+	/// on its standard input are the person's hand.
 	/// </summary>
 	public class PlayerHost : TextWriter
 	{
@@ -27,6 +28,7 @@ namespace Player.Tests
 
 		readonly TextWriter console = Console.Out;
 		readonly StringBuilder output = new StringBuilder ();
+		readonly System.Collections.Concurrent.BlockingCollection<string> input = new System.Collections.Concurrent.BlockingCollection<string> ();
 		public readonly string Root = Path.Combine (Path.GetTempPath (), "player-tests-" + Guid.NewGuid ().ToString ("N"));
 		public App App { get; private set; }
 
@@ -38,6 +40,7 @@ namespace Player.Tests
 			Environment.SetEnvironmentVariable ("PLAYER_CAMERA_IMAGE", Camera);
 			Directory.CreateDirectory (Root);
 			Console.SetOut (this);
+			Console.SetIn (new Hand (input));
 			Assert.NotNull (typeof (Player.iOS.PlayerApp).Assembly);
 			new Thread (() => UIApplication.Main (new string [0], "PlayerApp", "AppDelegate")) { IsBackground = true }.Start ();
 			WaitFor (() => Output.Contains ("[screen] window: PlayerPage"));
@@ -53,6 +56,20 @@ namespace Player.Tests
 			lock (output)
 				output.Append (value);
 			console.Write (value);
+		}
+
+		/// <summary>
+		/// Types a line on the device's standard input, as a person does.
+		/// </summary>
+		public void Type (string line) => input.Add (line);
+
+		class Hand : TextReader
+		{
+			readonly System.Collections.Concurrent.BlockingCollection<string> lines;
+
+			public Hand (System.Collections.Concurrent.BlockingCollection<string> lines) => this.lines = lines;
+
+			public override string ReadLine () => lines.Take ();
 		}
 
 		public string Output {
@@ -176,8 +193,9 @@ namespace Player.Tests
 			PlayerHost.OnMain (() => host.ViewModel.ScanCommand.Execute (null));
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] alert: Invalid Code"));
 			var scanner = PlayerHost.OnMain (() => host.App.MainPage.Navigation.ModalStack.OfType<NewScannerPage> ().Single ());
-			// Scanning resumes after the alert, and a valid code is read.
+			// Scanning resumes once the alert is answered, and a valid code is read.
 			host.ShowToCamera ("QR12CD");
+			host.Type ("tap OK");
 			PlayerHost.WaitFor (() => host.ViewModel.Code == "QR12CD");
 			Assert.Equal ("QR12CD", Settings.SecretCode);
 			Assert.Equal ("QR12CD", App.ConnectionController.SecretCode);
