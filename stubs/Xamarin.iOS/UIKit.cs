@@ -94,6 +94,8 @@ namespace UIKit
 		public static void Main (string[] args, string principalClassName, string delegateClassName)
 		{
 			NSObject.SetMainThread ();
+			// An iOS app always has its Documents folder.
+			Environment.GetFolderPath (Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create);
 			var app = (UIApplication)Activator.CreateInstance (FindRegistered (principalClassName) ?? typeof (UIApplication));
 			SharedApplication = app;
 			app.Delegate = (UIApplicationDelegate)Activator.CreateInstance (FindRegistered (delegateClassName));
@@ -308,6 +310,9 @@ namespace UIKit
 			PresentedViewController = viewController;
 			viewController.PresentingViewController = this;
 			Console.WriteLine (viewController is UIAlertController ? "[screen] {0}" : "[screen] present: {0}", viewController);
+			// A full-screen controller covers this one; an alert leaves it in view.
+			if (!(viewController is UIAlertController))
+				ViewWillDisappear (animated);
 			viewController.ViewWillAppear (animated);
 			completionHandler?.Invoke ();
 		}
@@ -319,6 +324,8 @@ namespace UIKit
 				PresentedViewController = null;
 				Console.WriteLine ("[screen] dismiss: {0}", presented);
 				presented.ViewWillDisappear (animated);
+				if (!(presented is UIAlertController))
+					ViewWillAppear (animated);
 			}
 			completionHandler?.Invoke ();
 		}
