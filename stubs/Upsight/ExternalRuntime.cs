@@ -169,7 +169,7 @@ namespace Upsight
 				.Select (f => Tuple.Create (Path.GetExtension (f.Path) == ".storyboard" ? "InterfaceDefinition" : "None",
 					FileRef.File (new FileSystemRef ("File", ExternalBuildController.DeploymentFolder), f.Path.Replace ('\\', '/'))))
 				.ToArray ();
-			var focus = targets.FirstOrDefault (t => definition.MainModule.GetType (t) != null);
+			var focus = targets.FirstOrDefault ();
 
 			IsStarted = true;
 			visualizer.VisualizeRunResults (new RunResults (interpreter), new BuildResults (new [] { assembly }), otherFiles, focus);

@@ -339,9 +339,16 @@ namespace UIKit
 		}
 
 		/// <summary>
-		/// What this controller shows on the touch screen, as lines of text, the first naming it.
+		/// What this controller shows on the touch screen, as lines of text, the first naming it,
+		/// then the texts of the labels and text views under its view, in order.
 		/// </summary>
-		public virtual IEnumerable<string> Look () => new [] { ToString () };
+		public virtual IEnumerable<string> Look () => new [] { ToString () }.Concat (Texts (View));
+
+		static IEnumerable<string> Texts (UIView view)
+		{
+			var text = view is UILabel label ? label.Text : (view as UITextView)?.Text;
+			return new [] { text }.Concat (view.Subviews.SelectMany (Texts));
+		}
 
 		/// <summary>
 		/// Taps the text on what this controller shows: false when it is not there.

@@ -1,7 +1,8 @@
 // Stand-in for the IDE's side of the debugger protocol: connects to a Player (host:port, or a
 // pairing code through the rendezvous service), sends a folder's files, RUN, prints the build
-// messages and the events, and sends STOP when its standard input ends.
-// Start: dotnet run --project stubs/ide -- <host:port | --code CODE> <folder>
+// messages and the events, and sends STOP when its standard input ends. A type named with --type
+// is RUN's one target: the Player shows that type alone.
+// Start: dotnet run --project stubs/ide -- [--type <Namespace.Type>] <host:port | --code CODE> <folder>
 using System;
 using System.IO;
 using System.Linq;
@@ -69,8 +70,11 @@ namespace Ide
 
 		static int Main (string[] args)
 		{
+			var type = args.Length > 1 && args [0] == "--type" ? args [1] : null;
+			if (type != null)
+				args = args.Skip (2).ToArray ();
 			if (args.Length < 2 || (args [0] == "--code" && args.Length < 3)) {
-				Console.Error.WriteLine ("usage: ide <host:port | --code CODE> <folder>");
+				Console.Error.WriteLine ("usage: ide [--type <Namespace.Type>] <host:port | --code CODE> <folder>");
 				return 1;
 			}
 			var folder = Path.GetFullPath (args [args.Length - 1]);
@@ -122,7 +126,12 @@ namespace Ide
 				Console.WriteLine ("sent {0}", file.Path);
 			}
 
-			var run = ide.Request (CommandSet.SOLUTION, (int)CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (0); });
+			var run = ide.Request (CommandSet.SOLUTION, (int)CmdSolution.RUN, w => {
+				w.WriteId (1);
+				w.WriteInt (type == null ? 0 : 1);
+				if (type != null)
+					w.WriteString (type);
+			});
 			var messages = run.ReadInt ();
 			for (int i = 0; i < messages; i++) {
 				var kind = (SolutionBuildMessageKind)run.ReadByte ();

@@ -39,11 +39,14 @@ namespace Player.Tests
 			Environment.SetEnvironmentVariable ("XDG_DATA_HOME", Path.Combine (Root, "data"));
 			Environment.SetEnvironmentVariable ("PLAYER_CAMERA_IMAGE", Camera);
 			Directory.CreateDirectory (Root);
+			// The app deletes the IDE's old files as it starts: once this folder is gone, no
+			// test's files can go with them.
+			Directory.CreateDirectory (Upsight.ExternalBuildController.DeploymentFolder);
 			Console.SetOut (this);
 			Console.SetIn (new Hand (input));
 			Assert.NotNull (typeof (Player.iOS.PlayerApp).Assembly);
 			new Thread (() => UIApplication.Main (new string [0], "PlayerApp", "AppDelegate")) { IsBackground = true }.Start ();
-			WaitFor (() => Output.Contains ("[screen] window: PlayerPage"));
+			WaitFor (() => Output.Contains ("[screen] window: PlayerPage") && !Directory.Exists (Upsight.ExternalBuildController.DeploymentFolder));
 			App = OnMain (() => (App)Application.Current);
 		}
 
@@ -240,7 +243,7 @@ namespace Player.Tests
 			}
 		}
 
-		static PacketReader Run (TestDebugger ide) => ide.Request (CommandSet.SOLUTION, (int)CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (0); });
+		static PacketReader Run (TestDebugger ide, params string[] targets) => ide.Request (CommandSet.SOLUTION, (int)CmdSolution.RUN, w => { w.WriteId (1); w.WriteInt (targets.Length); foreach (var t in targets) w.WriteString (t); });
 
 		[Fact]
 		public void IdeFilesBuildAndTheAppIsShownUntilStopped ()
@@ -261,6 +264,24 @@ namespace Player.Tests
 
 			ide.Request (CommandSet.SOLUTION, (int)CmdSolution.STOP);
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: ContentPage \"Hello Live\""));
+			ide.ForceDisconnect ();
+		}
+
+		[Fact]
+		public void RunTargetIsShownAloneAndAMissingOneIsLogged ()
+		{
+			var ide = ConnectIde ();
+			SendFiles (ide, ("Focus.cs", "namespace Live { class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = \"Whole App\" }; } }\n" +
+				"class Hello : Xamarin.Forms.ContentPage { public Hello () { Title = \"Hello Focus\"; } } }"));
+			var screen = host.ScreenFromNow ();
+			Assert.Equal (0, Run (ide, "Live.Hello").ReadInt ());
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] present: Hello \"Hello Focus\""));
+			Assert.DoesNotContain ("Whole App", screen ());
+
+			Assert.Equal (0, Run (ide, "Live.Nowhere").ReadInt ());
+			PlayerHost.WaitFor (() => App.Log.Entries.Any (e => e.Title == "Missing Type" && e.Message.Contains ("Live.Nowhere")));
+			ide.Request (CommandSet.SOLUTION, (int)CmdSolution.STOP);
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: Hello \"Hello Focus\""));
 			ide.ForceDisconnect ();
 		}
 
