@@ -198,6 +198,9 @@ namespace Mono.Debuggee.Soft
 				}
 				// Runs even when Close threw, so the rendezvous socket is disposed either way.
 				QuietlyDisposeSocket (peer?.RendezvousSocket);
+				// A listener still bound after a failed pairing is released; after a connection
+				// the field is already null.
+				QuietlyDisposeSocket (listenSocket);
 			}
 		}
 
@@ -229,8 +232,10 @@ namespace Mono.Debuggee.Soft
 				try {
 					// The backlog is 1, since only one peer connection is expected.
 					ls.Listen (1);
-					acceptedSocket = listenSocket.Accept ();
+					acceptedSocket = ls.Accept ();
 				} catch (SocketException) {
+					return null;
+				} catch (ObjectDisposedException) {
 					return null;
 				} finally {
 					// The listener is always disposed once Accept returns or fails; the accepted
@@ -240,10 +245,8 @@ namespace Mono.Debuggee.Soft
 
 				if (acceptedSocket == null)
 					return null;
-				// The check and the set of connected are not atomic, so two attempts finishing at
-				// the same moment could both win.
-				if (!connected) {
-					connected = true;
+				// The check and the set of connected are one atomic step, so only one attempt wins.
+				if (!System.Threading.Interlocked.Exchange (ref connected, true)) {
 					return acceptedSocket;
 				} else {
 					acceptedSocket.Dispose ();
@@ -285,8 +288,7 @@ namespace Mono.Debuggee.Soft
 							socket.Bind (bindEP);
 						}
 						socket.Connect (endPoint);
-						if (!connected) {
-							connected = true;
+						if (!System.Threading.Interlocked.Exchange (ref connected, true)) {
 							return socket;
 						} else {
 							socket.Dispose ();
@@ -366,17 +368,14 @@ namespace Mono.Debuggee.Soft
 							if (parts.Length != 3)
 								throw new Exception ("Rendezvous returned an invalid response");
 							var peerId = parts[0];
-							// A response naming our own Id is skipped and the next line is read,
-							// so only a different id counts as the peer.
-							if (peerId != Id) {
-								// Each response is "<peerId> <private> <public>", so the private
-								// endpoint is the second field.
-								return Tuple.Create (new Peer {
-									Id = peerId,
-									PrivateEndPoint = ParseEndPoint (parts[1]), PublicEndPoint = ParseEndPoint (parts[2]),
-									RendezvousSocket = rs
-								}, (Exception)null);
-							}
+							// The rendezvous answers with the peer's line, whose id may be the same
+							// subject id as ours. Each response is "<peerId> <private> <public>",
+							// so the private endpoint is the second field.
+							return Tuple.Create (new Peer {
+								Id = peerId,
+								PrivateEndPoint = ParseEndPoint (parts[1]), PublicEndPoint = ParseEndPoint (parts[2]),
+								RendezvousSocket = rs
+							}, (Exception)null);
 						}
 					}
 				} catch (Exception ex) {

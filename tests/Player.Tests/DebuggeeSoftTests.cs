@@ -71,7 +71,7 @@ namespace Player.Tests
 				return new SolutionRunResult { Messages = new [] { new SolutionBuildMessage { Kind = SolutionBuildMessageKind.Error, Message = "CS1002: ; expected", FilePath = "App.cs", Line = 3, Column = 9 } } };
 			}
 			public override LocalsInfo Method_GetLocalsInfo (long method) => new LocalsInfo {
-				scopes_start = new [] { 0, 10, 25 }, scopes_end = new [] { 40, 20, 30 },
+				scopes_start = new [] { 0, 10, 25, 27 }, scopes_end = new [] { 40, 20, 30, 29 },
 				types = new long [] { 5 }, names = new [] { "x" }, live_range_start = new [] { 0 }, live_range_end = new [] { 40 } };
 			public override CattrInfo[] Method_GetCustomAttributes (long method, long type, bool inherit) => new [] { new CattrInfo {
 				ctor_id = 3,
@@ -174,11 +174,12 @@ namespace Player.Tests
 			debugger.Request (CommandSet.VM, (int)CmdVM.SET_PROTOCOL_VERSION, w => { w.WriteInt (2); w.WriteInt (45); });
 
 			var locals = debugger.Request (CommandSet.METHOD, (int)CmdMethod.GET_LOCALS_INFO, w => w.WriteId (1));
-			Assert.Equal (3, locals.ReadInt ());
+			Assert.Equal (4, locals.ReadInt ());
 			// Each start is the difference from the previous scope's start; each end a length.
 			Assert.Equal ((0, 40), (locals.ReadInt (), locals.ReadInt ()));
 			Assert.Equal ((10, 10), (locals.ReadInt (), locals.ReadInt ()));
 			Assert.Equal ((15, 5), (locals.ReadInt (), locals.ReadInt ()));
+			Assert.Equal ((2, 2), (locals.ReadInt (), locals.ReadInt ()));
 
 			var cattrs = debugger.Request (CommandSet.METHOD, (int)CmdMethod.GET_CATTRS, w => { w.WriteId (1); w.WriteId (0); });
 			Assert.Equal (1, cattrs.ReadInt ());
@@ -236,6 +237,26 @@ namespace Player.Tests
 			deviceSocket.Send (new byte [] { 9 });
 			Assert.Equal (1, ideSocket.Receive (buffer));
 			Assert.Equal (9, buffer [0]);
+
+			// Both ends may use the same subject id: the rendezvous's line then names our own id.
+			var rendezvous = new TcpListener (IPAddress.Loopback, 0);
+			var other = new TcpListener (IPAddress.Loopback, 0);
+			rendezvous.Start ();
+			other.Start ();
+			_ = Task.Run (() => {
+				using (var client = rendezvous.AcceptTcpClient ()) {
+					var stream = client.GetStream ();
+					new System.IO.StreamReader (stream).ReadLine ();
+					stream.Write (Encoding.UTF8.GetBytes ($"Device {other.LocalEndpoint} {other.LocalEndpoint}\n"));
+					stream.ReadByte ();
+				}
+			});
+			var same = Peer ("Device");
+			same.RendezvousPort = ((IPEndPoint)rendezvous.LocalEndpoint).Port;
+			same.HolePunchEnabled = false;
+			same.ShouldListenForConnection = false;
+			using (var socket = same.ConnectAsync (CancellationToken.None).Result)
+				Assert.Equal (other.LocalEndpoint, socket.RemoteEndPoint);
 		}
 
 		[Fact]
