@@ -267,7 +267,7 @@ namespace Xamarin.XmlDocSync
 
         private void BuildTypeMember(TypeDefinition type, IEnumerable<string> existingMemberNames)
         {
-            var typeMemberName = GetTypeMemberName(type.FullName);
+            var typeMemberName = GetTypeMemberName(type.FullName.Replace('/', '.'));
             // An entry already built from MonoDoc always wins, so stubs never replace real
             // documentation.
             if (existingMemberNames.Any(n => n == typeMemberName))
@@ -321,7 +321,7 @@ namespace Xamarin.XmlDocSync
             var parameters = method.Parameters
                 .Select(p => p.ParameterType.FullName);
 
-            var methodMemberName = GetMethodMemberName(type.FullName, method.Name, parameters);
+            var methodMemberName = GetMethodMemberName(type.FullName.Replace('/', '.'), method.Name, parameters);
             if (existingMemberNames.Any(n => n == methodMemberName))
                 return;
 
@@ -356,7 +356,7 @@ namespace Xamarin.XmlDocSync
 
         private void BuildPropertyMember(PropertyDefinition property, TypeDefinition type, IEnumerable<string> existingMemberNames)
         {
-            var propertyMemberName = GetPropertyMemberName(type.FullName, property.Name);
+            var propertyMemberName = GetPropertyMemberName(type.FullName.Replace('/', '.'), property.Name);
 
             var hierarchy = type.GetBaseClassesAndInterfaces().Where(t => t.Has(property));
 

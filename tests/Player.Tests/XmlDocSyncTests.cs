@@ -30,6 +30,12 @@ namespace XmlDocSample
         public string Title { [Export("title")] get => ""; }
         [Export("stop")] public void Stop() { }
         public static Sample Shared { [Export("shared")] get => null; }
+
+        [Register]
+        public class Nested
+        {
+            [Export("go")] public void Go() { }
+        }
     }
 }
 
@@ -82,6 +88,7 @@ namespace Player.Tests
         {
             var builder = new MsDocXmlBuilder(ApiStyle.Unified);
             builder.BuildMonoDocMembers(MonoDoc(Member("Stop", "Method"), "Sample"));
+            builder.BuildMonoDocMembers(MonoDoc(Member("Go", "Method"), "Sample+Nested"));
             // The MonoDoc namespace is "Sample"; point the documented names at the sample types.
             foreach (var m in builder.GetMsDoc().Root.Element("members").Elements())
                 m.Attribute("name").Value = m.Attribute("name").Value.Replace(":Sample.", ":XmlDocSample.");
@@ -101,6 +108,10 @@ namespace Player.Tests
             Assert.NotNull(title.Element("value"));
             Assert.Equal("true", (string)Find(doc, "P:XmlDocSample.Sample.Shared").Attribute("static"));
             Assert.Null(Find(doc, "M:XmlDocSample.Sample.Stop").Element("returns"));
+            // A documented nested type and its members get no second entry.
+            Assert.Equal("type", Find(doc, "T:XmlDocSample.Sample.Nested").Element("summary").Value);
+            Assert.Equal("Go", Find(doc, "M:XmlDocSample.Sample.Nested.Go").Element("summary").Value);
+            Assert.DoesNotContain(doc.Root.Element("members").Elements(), m => ((string)m.Attribute("name")).Contains('/'));
         }
 
         [Fact]
