@@ -112,8 +112,9 @@ namespace ObjCRuntime {
 			{
 				var descriptor = (BlockLiteral *) block;
 				var del = (HockeyApp.iOS.BITLogHandler) (descriptor->Target);
+				// The message provider is a block, so it is called through its wrapper.
 				if (del != null)
-					del ((HockeyApp.iOS.BITLogMessageProvider) Marshal.GetDelegateForFunctionPointer (messageProvider, typeof (HockeyApp.iOS.BITLogMessageProvider)), (HockeyApp.iOS.BITLogLevel) (ulong) logLevel, file, function, line);
+					del (new NIDBITLogMessageProvider ((BlockLiteral *) messageProvider).Invoke, (HockeyApp.iOS.BITLogLevel) (ulong) logLevel, file, function, line);
 			}
 		
 			static internal readonly DBITLogHandler Handler = Invoke;
@@ -224,7 +225,7 @@ namespace ObjCRuntime {
 			}
 
 			[global::Foundation.PreserveAttribute (Conditional=true)]
-			global::Foundation.NSString Invoke ()
+			internal global::Foundation.NSString Invoke ()
 			{
 				// The returned pointer is wrapped as an NSString; a zero pointer gives null.
 				return Runtime.GetNSObject<global::Foundation.NSString> (invoker (blockPtr));
