@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Net.NetworkInformation;
+using System.Runtime.CompilerServices;
 using Mono.Debuggee.Soft;
 using Upsight;
 
@@ -61,6 +62,8 @@ namespace Player
 		}
 
 		const string IPZero = "0.0.0.0";
+		// The server thread, the pairing thread and the shutdown timer share the session's fields.
+		[MethodImpl (MethodImplOptions.Synchronized)]
 		void OnConnected (Socket socket)
 		{
 			autoShutdownTimer?.Dispose ();
@@ -86,6 +89,7 @@ namespace Player
 			Connected?.Invoke (this, EventArgs.Empty);
 		}
 
+		[MethodImpl (MethodImplOptions.Synchronized)]
 		void HandleAutoShutdown (object state)
 		{
 			autoShutdownTimer?.Dispose ();
@@ -113,9 +117,13 @@ namespace Player
 			}
 		}
 
+		[MethodImpl (MethodImplOptions.Synchronized)]
 		void Agent_ErrorHandler (object sender, ErrorHandlerEventArgs e)
 		{
 			ConnectionFailed?.Invoke (this, e.Exception);
+			// The session is over, so pairing may start again.
+			if (sender == lastAgent)
+				ShutdownLastAgent ();
 		}
 
 		void ServerThread ()
@@ -137,6 +145,7 @@ namespace Player
 								OnConnected (socket);
 							}
 							catch (Exception ex) {
+								socket.Dispose ();
 								ConnectionFailed?.Invoke (this, ex);
 							}
 						}
@@ -161,8 +170,13 @@ namespace Player
 					var socket = pc.ConnectAsync (token).Result;
 					try {
 						OnConnected (socket);
+						// Pairing again waits until this session ends or the code changes.
+						var agent = lastAgent;
+						while (agent != null && agent == lastAgent && !token.IsCancellationRequested)
+							Thread.Sleep (sleepTimeBetweenTries);
 					}
 					catch (Exception ex) {
+						socket.Dispose ();
 						ConnectionFailed?.Invoke (this, ex);
 					}
 				}
@@ -170,7 +184,9 @@ namespace Player
 					Thread.Sleep (sleepTimeBetweenTries);
 				}
 				catch (Exception ex) {
-					ConnectionFailed?.Invoke (this, ex);
+					// A code change cancels this attempt; that is no failure.
+					if (!token.IsCancellationRequested)
+						ConnectionFailed?.Invoke (this, ex);
 					var inner = ex;
 					while (inner.InnerException != null) {
 						inner = inner.InnerException;

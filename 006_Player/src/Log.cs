@@ -52,9 +52,9 @@ namespace Player
                 Entries.Clear ();
                 var entries = barrel.Get<LogEntry[]> (logKey);
                 if (entries != null) {
-                    // The stored array is newest-first, and PushRange pushes in order, so the
-                    // oldest ends on top; TopEntry is then not the newest loaded entry.
-                    Entries.PushRange (entries);
+                    // The stored array is newest-first, and PushRange pushes in order, so it is
+                    // pushed oldest first and the newest ends on top, as TopEntry expects.
+                    Entries.PushRange (entries.Reverse ().ToArray ());
                 }
             } catch (Exception) {
             }

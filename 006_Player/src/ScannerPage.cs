@@ -83,14 +83,18 @@ namespace Player
 
         /// <summary>
         /// Makes sure the delayed Android setup runs only once, even though OnAppearing fires every
-        /// time the page comes back into view.
+        /// time the page comes back into view; a scanner already built scans again.
         /// </summary>
         bool setup = false;
         protected override void OnAppearing()
         {
             base.OnAppearing();
             if (setup)
+            {
+                if (zxing != null)
+                    zxing.IsScanning = true;
                 return;
+            }
             setup = true;
 
             if (Device.RuntimePlatform == Device.Android)
@@ -111,9 +115,10 @@ namespace Player
 
         protected override void OnDisappearing()
         {
-            // Stops the camera whenever the page is hidden. Scanning is switched back on only
-            // inside SetupScanner.
-            zxing.IsScanning = false;
+            // Stops the camera whenever the page is hidden, once the scanner is built. Scanning is
+            // switched back on when the page appears again.
+            if (zxing != null)
+                zxing.IsScanning = false;
             base.OnDisappearing();
         }
 

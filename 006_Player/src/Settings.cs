@@ -209,11 +209,12 @@ namespace Player
         }
 
         /// <summary>
-        /// The default argument is ignored; a missing key yields an array holding one empty string,
-        /// not v.
+        /// A missing key yields the default v.
         /// </summary>
         public string[] GetStringArray (string k, string[] v)
         {
+            if (!AppSettings.Contains (k))
+                return v;
             var s = AppSettings.GetValueOrDefault (k, "");
             // Entries are joined by the unit separator character, so a value containing it splits
             // into extra entries.

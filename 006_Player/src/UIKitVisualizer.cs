@@ -144,14 +144,14 @@ namespace Player
             var infoPlistRef = otherFiles.FirstOrDefault (x => x.Item1 == "None" && x.Item2.NameAndExtension.ToLowerInvariant () == "info.plist");
             if (infoPlistRef == null)
                 return null;
-            // Storyboards are keyed by name without extension, matching the UIMainStoryboardFile
-            // value; duplicate names make ToDictionary throw, which the catch below turns into a
-            // null result.
-            var guids = otherFiles
-                .Where (x => x.Item1 == "InterfaceDefinition" && x.Item2.Extension == ".storyboard")
-                .ToDictionary (x => x.Item2.Name, x => x.Item2);
             FileRef isbRef;
             try {
+                // Storyboards are keyed by name without extension, matching the UIMainStoryboardFile
+                // value; duplicate names make ToDictionary throw, which the catch below turns into a
+                // null result.
+                var guids = otherFiles
+                    .Where (x => x.Item1 == "InterfaceDefinition" && x.Item2.Extension == ".storyboard")
+                    .ToDictionary (x => x.Item2.Name, x => x.Item2);
                 var infoPlistXml = infoPlistRef.Item2.ReadTextAsync ().Result;
                 var xdoc = XDocument.Parse (infoPlistXml.Item1);
                 var isbfKey = xdoc.Root.Descendants ().FirstOrDefault (x => x.Name.LocalName == "key" && x.Value.Trim () == "UIMainStoryboardFile");
@@ -203,8 +203,10 @@ namespace Player
         {
             var hostWin = hostWindow.Value;
             var p = UIApplication.SharedApplication.KeyWindow;
-            if (p.Handle != hostWin.Handle) {
-                p.Hidden = true;
+            // Visualized code may leave no key window at all.
+            if (p?.Handle != hostWin.Handle) {
+                if (p != null)
+                    p.Hidden = true;
                 hostWin.MakeKeyAndVisible ();
             }
             var hostVC = hostWin.RootViewController;

@@ -205,6 +205,19 @@ namespace Player.Tests
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] dismiss: NewScannerPage"));
 			Assert.False (PlayerHost.OnMain (() => scanner.FindByName<ZXing.Net.Mobile.Forms.ZXingScannerView> ("ScannerView").IsScanning));
 			File.Delete (host.Camera);
+
+			// The scanner page scans again when the person comes back from its Logs.
+			var scannerPage = PlayerHost.OnMain (() => new ScannerPage ());
+			var view = PlayerHost.OnMain (() => ((Grid)scannerPage.Content).Children.OfType<ZXing.Net.Mobile.Forms.ZXingScannerView> ().Single ());
+			PlayerHost.OnMain (() => host.PlayerPage.Navigation.PushAsync (scannerPage));
+			PlayerHost.OnMain (() => scannerPage.OverflowCommand.Execute (null));
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] action sheet: Xamarin Live Player"));
+			host.Type ("tap Logs");
+			PlayerHost.WaitFor (() => screen ().Contains ("[screen] push: LogPage"));
+			Assert.False (PlayerHost.OnMain (() => view.IsScanning));
+			PlayerHost.OnMain (() => scannerPage.Navigation.PopAsync ());
+			PlayerHost.WaitFor (() => view.IsScanning);
+			PlayerHost.OnMain (() => host.PlayerPage.Navigation.PopAsync ());
 		}
 
 		[Fact]
@@ -258,7 +271,8 @@ namespace Player.Tests
 			PlayerHost.WaitFor (() => App.Log.Entries.Any (e => e.Title == "Build Error" && e.Message.Contains ("CS0029")));
 
 			var screen = host.ScreenFromNow ();
-			SendFiles (ide, ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage { Title = \"Hello Live\" }; } }"));
+			// The app's protected OnStart runs before its page is shown.
+			SendFiles (ide, ("App.cs", "class App : Xamarin.Forms.Application { public App () { MainPage = new Xamarin.Forms.ContentPage (); } protected override void OnStart () { MainPage.Title = \"Hello Live\"; } }"));
 			Assert.Equal (0, Run (ide).ReadInt ());
 			PlayerHost.WaitFor (() => screen ().Contains ("[screen] present: ContentPage \"Hello Live\""));
 

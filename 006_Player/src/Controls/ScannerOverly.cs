@@ -167,8 +167,7 @@ namespace Player.Controls
             lblBottomCode.SetBinding(Label.TextProperty, new Binding("BottomCode"));
             Children.Add(lblBottomCode, 0, 4);
 
-            // The info image is created and wired for taps, but it is never added to Children, so
-            // it is not shown and ImageButtonTapped is not raised.
+            // The info image sits in the bottom row; tapping it raises ImageButtonTapped.
             imgInfo = new Image
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
@@ -182,6 +181,7 @@ namespace Player.Controls
                 ImageButtonTapped?.Invoke(imgInfo, e);
             };
             imgInfo.GestureRecognizers.Add(tapGestureRecognizer);
+            Children.Add(imgInfo, 0, 5);
 
 
             // The flash button also goes in row 0, at its top-right corner, overlapping the title
