@@ -617,7 +617,7 @@ namespace Mono.Debuggee.Soft
 					w.WriteInt (clause.try_length);
 					w.WriteInt (clause.handler_offset);
 					w.WriteInt (clause.handler_length);
-					if ((int)clause.flags == 0) {
+					if (clause.flags == ExceptionClauseFlags.None) {
 						w.WriteId (clause.catch_type_id);
 					} else if (clause.flags == ExceptionClauseFlags.Filter) {
 						w.WriteInt (clause.filter_offset);

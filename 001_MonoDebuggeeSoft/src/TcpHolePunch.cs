@@ -306,7 +306,7 @@ namespace Mono.Debuggee.Soft
 							backoff = MAX_BACKOFF;
 					} 
 				}
-				return (Socket)null;
+				return null;
 			}, token);
 		}
 
