@@ -138,8 +138,7 @@ namespace Player
 						while (true) {
 							// This makes sure that the real ep is set
 							var ip = TryGetLocalIP();
-							EndPoint localEp = (ip != null && serverSocket.LocalEndPoint is IPEndPoint) ? new IPEndPoint(ip, debugServerPort) : serverSocket.LocalEndPoint;
-							this.serverEP = localEp;
+							this.serverEP = (ip != null && serverSocket.LocalEndPoint is IPEndPoint) ? new IPEndPoint(ip, debugServerPort) : serverSocket.LocalEndPoint;
 							var socket = serverSocket.Accept ();
 							try {
 								OnConnected (socket);

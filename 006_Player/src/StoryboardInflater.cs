@@ -36,9 +36,8 @@ namespace Player
                 Parser = parser,
                 Window = window,
             };
-            var sb = parser.Parse (ctx);
             // The cast throws if the parser returns something other than a Storyboard.
-            storyboard = (Storyboard)sb;
+            storyboard = (Storyboard)parser.Parse (ctx);
         }
 
         public UIKit.UIViewController InflateInitialViewController ()
@@ -59,9 +58,7 @@ namespace Player
 
             var vco = vc.ProxiedObject;
             Console.WriteLine ("INFLATED {0}", vco);
-            var r = (UIKit.UIViewController)vco;
-
-            return r;
+            return (UIKit.UIViewController)vco;
         }
     }
 

@@ -265,10 +265,9 @@ namespace Player
 
         void VisualizeFormsPage (RunResults rr, Page page)
         {
-            var pext = typeof(PageExtensions);
             // Reflection gets CreateViewController from PageExtensions; a null result reaches
             // presentation unchecked.
-            var m = pext.GetMethod ("CreateViewController");
+            var m = typeof(PageExtensions).GetMethod ("CreateViewController");
             var vc = m.Invoke (null, new object[] { page }) as UIViewController;
             VisualizeViewController (rr, vc);
         }

@@ -27,8 +27,6 @@ namespace Player
 
                     workspace.OpenProjectAsync(warmupScript).Wait();
 
-                    var cs = new System.Threading.CancellationTokenSource();
-
                     workspace.SetStartupProject(warmupScript);
                     workspace.RunStartupProject(FSharpOption<IExecutionVisualizer>.None);
                 }

@@ -209,7 +209,7 @@ namespace Player.Controls
             }
             set
             {
-                SetValue(TopTextProperty, (String)value);
+                SetValue(TopTextProperty, value);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Player.Controls
             }
             set
             {
-                SetValue(TopInstructionsProperty, (String)value);
+                SetValue(TopInstructionsProperty, value);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Player.Controls
             }
             set
             {
-                SetValue(BottomCodeProperty, (String)value);
+                SetValue(BottomCodeProperty, value);
             }
         }
 
@@ -245,7 +245,7 @@ namespace Player.Controls
             }
             set
             {
-                SetValue(BottomTextProperty, (String)value);
+                SetValue(BottomTextProperty, value);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Player.Controls
             }
             set
             {
-                SetValue(ShowFlashButtonProperty, (Boolean)value);
+                SetValue(ShowFlashButtonProperty, value);
             }
         }
 

@@ -53,7 +53,7 @@ namespace Player.Pages
 
                 // The result is not checked; the label comes back whether or not deletion
                 // succeeded.
-                var res = await Utils.DeleteExternalFilesAsync(App.Log);
+                await Utils.DeleteExternalFilesAsync(App.Log);
 
                 // Keeps the progress bar up at least one second so a quick delete still shows
                 // feedback.
