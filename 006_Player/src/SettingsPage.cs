@@ -36,7 +36,6 @@ namespace Player
             Title = "Settings";
 
             var primaryColor = App.Primary;
-            var accent = App.Accent;
             BackgroundColor = primaryColor;
 
             var detailColor = Color.LightGray;
@@ -191,7 +190,7 @@ namespace Player
         {
             // Color channels are 0 to 1 doubles, so each is scaled to 0 to 255. For example, 0.2
             // becomes (int)51.0, which is 51. Casting truncates, so 0.999 gives 254, not 255.
-            var accent = App.Primary;
+            var primaryColor = App.Primary;
             // The Chrome options apply on Android and the Safari options on iOS. Bars use the
             // app's primary color, and Safari controls are fully opaque white.
             CrossShare.Current.OpenBrowser(site, new Plugin.Share.Abstractions.BrowserOptions
@@ -200,16 +199,16 @@ namespace Player
                 ChromeToolbarColor = new Plugin.Share.Abstractions.ShareColor
                 {
                     A = 255,
-                    R = (int)(accent.R * 255),
-                    G = (int)(accent.G * 255),
-                    B = (int)(accent.B * 255)
+                    R = (int)(primaryColor.R * 255),
+                    G = (int)(primaryColor.G * 255),
+                    B = (int)(primaryColor.B * 255)
                 },
                 SafariBarTintColor = new Plugin.Share.Abstractions.ShareColor
                 {
                     A = 255,
-                    R = (int)(accent.R * 255),
-                    G = (int)(accent.G * 255),
-                    B = (int)(accent.B * 255)
+                    R = (int)(primaryColor.R * 255),
+                    G = (int)(primaryColor.G * 255),
+                    B = (int)(primaryColor.B * 255)
                 },
                 SafariControlTintColor = new Plugin.Share.Abstractions.ShareColor
                 {

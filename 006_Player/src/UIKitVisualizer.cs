@@ -149,7 +149,7 @@ namespace Player
                 // Storyboards are keyed by name without extension, matching the UIMainStoryboardFile
                 // value; duplicate names make ToDictionary throw, which the catch below turns into a
                 // null result.
-                var guids = otherFiles
+                var storyboards = otherFiles
                     .Where (x => x.Item1 == "InterfaceDefinition" && x.Item2.Extension == ".storyboard")
                     .ToDictionary (x => x.Item2.Name, x => x.Item2);
                 var infoPlistXml = infoPlistRef.Item2.ReadTextAsync ().Result;
@@ -162,7 +162,7 @@ namespace Player
                 var name = isbfValue?.Value;
                 if (string.IsNullOrWhiteSpace (name))
                     return null;
-                if (!guids.TryGetValue (name, out isbRef))
+                if (!storyboards.TryGetValue (name, out isbRef))
                     return null;
             } catch (Exception ex) {
                 Console.WriteLine (ex);

@@ -109,7 +109,7 @@ namespace Player.ViewModel
                 try
                 {
 
-                    var uri = "relay.liveplayer.example";
+                    var host = "relay.liveplayer.example";
                     // IPv4 TCP connect to the relay on port 8090. Success only means the port
                     // accepted a connection. The socket is shut down right away.
                     using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
@@ -117,7 +117,7 @@ namespace Player.ViewModel
                         // These timeouts apply to send and receive, not to the connect call.
                         socket.SendTimeout = 3000;
                         socket.ReceiveTimeout = 3000;
-                        await socket.ConnectAsync(uri, 8090);
+                        await socket.ConnectAsync(host, 8090);
                         canSee = true;
                         socket.Shutdown(SocketShutdown.Both);
                     }
