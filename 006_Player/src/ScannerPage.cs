@@ -181,7 +181,7 @@ namespace Player
                     var text = result.Text;
                     // A valid code is exactly six characters. Anything else shows an alert and
                     // turns analysis back on so the user can scan again.
-                    if (string.IsNullOrWhiteSpace(text) || text.Length != 6)
+                    if (string.IsNullOrWhiteSpace(text) || text.Length != Mono.Debuggee.Soft.SecretCode.ValidLength)
                     {
                         await DisplayAlert("Invalid Code", "Seems like the code is not valid, please try scanning again.", "OK");
                         zxing.IsAnalyzing = true;

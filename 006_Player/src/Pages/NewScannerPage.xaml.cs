@@ -91,7 +91,7 @@ namespace Player.Pages
                 var code = result.Text;
                 // Only six character codes are accepted; anything else shows an alert and scanning
                 // resumes.
-                if (string.IsNullOrWhiteSpace(code) || code.Length != 6)
+                if (string.IsNullOrWhiteSpace(code) || code.Length != Mono.Debuggee.Soft.SecretCode.ValidLength)
                 {
                     await DisplayAlert("Invalid Code",
                         "Seems like the code is not valid, please try scanning again.", "OK");
