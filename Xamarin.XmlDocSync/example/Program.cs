@@ -2,7 +2,7 @@ using System;
 using Xamarin.XmlDocSync;
 
 // Builds an MS doc from a MonoDoc file and an assembly, and prints it:
-// dotnet run --project 002_XamarinXmlDocSync/example -- <monodoc.xml> <assembly.dll> <Classic|Unified> [Mac]
+// dotnet run --project Xamarin.XmlDocSync/example -- <monodoc.xml> <assembly.dll> <Classic|Unified> [Mac]
 class Program
 {
     static int Main(string[] args)
