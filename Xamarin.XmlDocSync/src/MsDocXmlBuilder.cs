@@ -256,8 +256,8 @@ namespace Xamarin.XmlDocSync
             var monoTypeDocs = monoType.Element("Docs");
             if (monoTypeDocs == null)
                 return;
-            var monoTypeMemberNode = GetTypeMemberName(typeName);
-            var typeMember = GetTypeMember(monoTypeMemberNode, monoTypeDocs.Elements());
+            var monoTypeMemberName = GetTypeMemberName(typeName);
+            var typeMember = GetTypeMember(monoTypeMemberName, monoTypeDocs.Elements());
 
             msDoc.Root.Element("members")
                 .Add(typeMember);
